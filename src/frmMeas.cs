@@ -465,7 +465,7 @@ namespace RFPCfgControl
                 // clears initMeasFlag.
                 if (!initMeasFlag)
                 {
-                    frmRFPCfg frmRFPCfgForm = new frmRFPCfg();
+                    frmRFPCfg frmRFPCfgForm = (frmRFPCfg)Application.OpenForms["frmRFPCfg"];
                     ACdriver.Initialize(frmRFPCfgForm.resourceDesc, false,
                          false, frmRFPCfgForm.standardInitOptions + ",DriverSetup=NumPhases:2, Model=RFP-C1LAN-0000-0000, Trace=false");
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Footprints;
 using Elgar.ElgarRAC.Interop;
 using Elgar.ElgarRDC.Interop;
 using Elgar.ElgarRLD.Interop;
@@ -160,8 +159,8 @@ namespace RFPCfgControl
                     } while (moduleStartBit != 0);
 
                     // The channel is accepted if it matches a populated module name or the group
-                    // name. Only the first popMCount entries of popModules are checked.
-                    for (i = 0; i < popMCount; i++)
+                    // name. popModules is checked up to and including popMCount, the last slot.
+                    for (i = 0; i <= popMCount; i++)
                     {
                         if (txtModuleChan.Text == popModules[i] || txtModuleChan.Text == groupChannelNum)
                         {

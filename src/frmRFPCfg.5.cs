@@ -415,7 +415,7 @@ namespace RFPCfgControl
 						i = 0;
 						// flag2 accepts a channel that is listed in popModules or equals the
 						// combined id. Without a match, no measurement is taken.
-						for (; i < popMCount; i++)
+						for (; i <= popMCount; i++)
 						{
 							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == ParralMCh)
 							{
@@ -783,7 +783,7 @@ namespace RFPCfgControl
 							}
 						}
 						i = 0;
-						for (; i < popMCount; i++)
+						for (; i <= popMCount; i++)
 						{
 							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == ParralMCh)
 							{
@@ -1002,7 +1002,7 @@ namespace RFPCfgControl
 							}
 						}
 						i = 0;
-						for (; i < popMCount; i++)
+						for (; i <= popMCount; i++)
 						{
 							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == ParralMCh)
 							{

@@ -72,6 +72,7 @@ namespace RFPCfgControl
 		private string regIndexStr;
 		private string regInstanceStr;
 		private string lastTxtChannels;
+		private string moduleGroupStr;
 
 		private int regIndex;
 		private int regInstance;
@@ -88,7 +89,7 @@ namespace RFPCfgControl
         public string moduleConfiguration;
         public string acFreqSet;
         /// <summary>
-        /// This array has a fixed size of 100 entries. popMCount gives how many of them are in use.
+        /// This array has a fixed size of 100 entries. popMCount is the index of the last one in use.
         /// </summary>
         public string[] popModules = new string[100]; 
         public int popMCount;
