@@ -534,9 +534,11 @@ namespace RFPCfgControl
                 globalVarClass.busType = "1";				//Ethernet
                 txtIPAddress.Enabled = true;
             }
-            Connection();
-            fraModuleSettings.Enabled = true;
-            fraMeas.Enabled = true;
+            if (Connection())
+            {
+                fraModuleSettings.Enabled = true;
+                fraMeas.Enabled = true;
+            }
         }
 
 

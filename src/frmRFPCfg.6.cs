@@ -53,7 +53,7 @@ namespace RFPCfgControl
                 myProcess.EnableRaisingEvents = false;
                 // Helper tools are looked up next to this executable, not on the search path; a
                 // missing file ends in the message box below.
-                myProcess.StartInfo.FileName = System.Windows.Forms.Application.StartupPath + @"\RFPCfgControl.exe";
+                myProcess.StartInfo.FileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "RFPCfgControl.exe");
                 myProcess.Start();
             }
             catch (Exception exc)
