@@ -10,13 +10,12 @@ using Xunit;
 
 /// <summary>
 /// Opens the main window on the given stored settings (section RFPSettings1) and answers every
-/// message box with the button named in Answer, keeping the box texts in Messages.
+/// message box with Yes (or its only button), keeping the box texts in Messages.
 /// </summary>
 public sealed class Rig : IDisposable
 {
     public readonly frmRFPCfg Form;
     public readonly List<string> Messages = new List<string>();
-    public string Answer = "Yes";
     readonly Timer boxes = new Timer { Interval = 100 };
 
     public Rig(params string[] settings)
@@ -35,7 +34,7 @@ public sealed class Rig : IDisposable
             {
                 Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                 Button[] buttons = box.Controls.OfType<Button>().ToArray();
-                (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == Answer) ?? buttons[0]).PerformClick();
+                (buttons.FirstOrDefault(b => b.Text.Replace("&", "") == "Yes") ?? buttons[0]).PerformClick();
             }
         };
         boxes.Start();
@@ -97,11 +96,6 @@ public sealed class Rig : IDisposable
         Timer timer = new Timer { Interval = ms };
         timer.Tick += delegate { timer.Stop(); timer.Dispose(); action(); };
         timer.Start();
-    }
-
-    public static double Number(string text)
-    {
-        return Convert.ToDouble(text);
     }
 
     public void Dispose()

@@ -134,8 +134,8 @@ public class SimulationTests
             rig.Set("txtChanMeas", "3");
             rig.Click("cmdMeasure");
             Assert.Empty(rig.Messages);
-            Assert.Equal(120, Rig.Number(rig.Text("txtMeasVolt")), 0);
-            Assert.Equal(5, Rig.Number(rig.Text("txtMeasCurr")), 1);
+            Assert.Equal(120, System.Convert.ToDouble(rig.Text("txtMeasVolt")), 0);
+            Assert.Equal(5, System.Convert.ToDouble(rig.Text("txtMeasCurr")), 1);
             Assert.Equal("50", rig.Text("txtMeasFreq"));
             Assert.Equal("120", rig.Text("txtMeasPhase"));
             rig.Set("txtChanMeas", "4");
@@ -155,7 +155,7 @@ public class SimulationTests
             rig.Check("optClose");
             rig.Click("cmdMeasure");
             Assert.Empty(rig.Messages);
-            Assert.Equal(8, Rig.Number(rig.Text("txtMeasVolt")), 1);
+            Assert.Equal(8, System.Convert.ToDouble(rig.Text("txtMeasVolt")), 1);
         }
     }
 
@@ -188,7 +188,7 @@ public class SimulationTests
             string during = null;
             Rig.After(1500, delegate { during = rig.Text("txtMeasVolt"); rig.Click("cmdstopMeas"); });
             rig.Click("cmdMeasure");
-            Assert.Equal(48, Rig.Number(during), 0);
+            Assert.Equal(48, System.Convert.ToDouble(during), 0);
             Assert.True(rig.Get<Button>("cmdMeasure").Enabled);
             Assert.Equal("Ready...", rig.Status);
         }
@@ -286,7 +286,7 @@ public class SimulationTests
             frmMeas meas = Application.OpenForms.OfType<frmMeas>().Single();
             ((RadioButton)meas.Controls.Find("optMeasOnce", true)[0]).Checked = true;
             ((Button)meas.Controls.Find("cmdExeMeas", true)[0]).PerformClick();
-            Assert.Equal(230, Rig.Number(meas.Controls.Find("txtVoltMeas", true)[0].Text), 0);
+            Assert.Equal(230, System.Convert.ToDouble(meas.Controls.Find("txtVoltMeas", true)[0].Text), 0);
             Assert.Equal("50", meas.Controls.Find("txtFreqMeas", true)[0].Text);
 
             ((RadioButton)meas.Controls.Find("optMeasCycle", true)[0]).Checked = true;
@@ -297,7 +297,7 @@ public class SimulationTests
                 ((Button)meas.Controls.Find("cmdStopMeas", true)[0]).PerformClick();
             });
             ((Button)meas.Controls.Find("cmdExeMeas", true)[0]).PerformClick();
-            Assert.InRange(Rig.Number(during), 918, 922);
+            Assert.InRange(System.Convert.ToDouble(during), 918, 922);
             ((Button)meas.Controls.Find("cmdClose", true)[0]).PerformClick();
             Assert.DoesNotContain(meas, Application.OpenForms.Cast<Form>());
             Assert.Empty(rig.Messages);
