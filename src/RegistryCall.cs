@@ -18,8 +18,10 @@ namespace RFPCfgControl
             String regKey = FormRegKey(Section);
             // CreateSubKey opens the section if it exists and creates it otherwise, under the
             // per-user application registry key.
+            RegistryKey appKey = Application.UserAppDataRegistry;
             RegistryKey HKCU =
-            Application.UserAppDataRegistry.CreateSubKey(regKey);
+            appKey.CreateSubKey(regKey);
+            appKey.Close();
             //This sets the HKEY_CURRENT_USER\Software\[Company Name]\
             //[Product Name]\[Section]\Key
             if (HKCU == null)
@@ -59,7 +61,9 @@ namespace RFPCfgControl
             }
             String regKey = FormRegKey(Section);
 
-            RegistryKey HKCU = Application.UserAppDataRegistry.OpenSubKey(regKey);
+            RegistryKey appKey = Application.UserAppDataRegistry;
+            RegistryKey HKCU = appKey.OpenSubKey(regKey);
+            appKey.Close();
 
             //This retrieves the HKEY_CURRENT_USER\Software\[Company Name]\
             //     [Product Name]\[Section]\Key
@@ -103,9 +107,10 @@ namespace RFPCfgControl
             {
                 return;
             }
+            RegistryKey appKey = Application.UserAppDataRegistry;
             try
             {
-                Application.UserAppDataRegistry.DeleteSubKeyTree(Key);
+                appKey.DeleteSubKeyTree(Key);
                 return;
             }
             catch
@@ -114,9 +119,9 @@ namespace RFPCfgControl
             }
             finally
             {
-                // Closes the shared application key after every attempt, whether the delete worked
-                // or not.
-                Application.UserAppDataRegistry.Close();
+                // Closes the application key opened for the delete, whether the delete worked or
+                // not.
+                appKey.Close();
             }
         }
     }

@@ -465,13 +465,21 @@ namespace RFPCfgControl
                 // clears initMeasFlag.
                 if (!initMeasFlag)
                 {
-                    frmRFPCfg frmRFPCfgForm = (frmRFPCfg)Application.OpenForms["frmRFPCfg"];
-                    ACdriver.Initialize(frmRFPCfgForm.resourceDesc, false,
-                         false, frmRFPCfgForm.standardInitOptions + ",DriverSetup=NumPhases:2, Model=RFP-C1LAN-0000-0000, Trace=false");
+                    try
+                    {
+                        frmRFPCfg frmRFPCfgForm = (frmRFPCfg)Application.OpenForms["frmRFPCfg"];
+                        ACdriver.Initialize(frmRFPCfgForm.resourceDesc, false,
+                             false, frmRFPCfgForm.standardInitOptions + ",DriverSetup=NumPhases:2, Model=RFP-C1LAN-0000-0000, Trace=false");
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message + "\nIn Function: cmdExeMeas_Click", "RFPCfgControl");
+                        cmdClose.Enabled = true;
+                        return;
+                    }
                 }
-                // The flag is set only after Initialize returns. If Initialize throws, the
-                // exception leaves this handler before measData runs, and the Close button stays
-                // disabled.
+                // The flag is set only after Initialize returns. If Initialize throws, the error
+                // is shown, the Close button is enabled again and measData does not run.
                 initMeasFlag = true;
                 measData();
             }
@@ -484,9 +492,8 @@ namespace RFPCfgControl
 			int measTime;
 			double rmsVolt, rmsCurr, rmsFreq, rmsPhase, rmsPwr, rmsVa, rmsPF, rmsCF, randNum;
 
-			// One random draw is made per call and reused for every pass of the cycle loop. The
-			// simulated values therefore stay the same from pass to pass until Measure is pressed
-			// again.
+			// One random draw is made per call, and a new one on every pass of the simulated cycle
+			// loop, so the simulated values vary from pass to pass.
 			System.Random rndm = new System.Random();
 			randNum = rndm.NextDouble();
 
@@ -584,6 +591,7 @@ namespace RFPCfgControl
 
                         while (cycleMeasFlag == true)
                         {
+                            randNum = rndm.NextDouble();
                             // The voltage is scaled by up to ±1/3000. For example, with 230 V and
                             // randNum 0.8, the result is 230 * 1.0002 = 230.046.
                             rmsVolt = Convert.ToDouble(globalVarClass.measVoltage) * (1 + ((randNum - 0.500) / 1500));
@@ -617,9 +625,8 @@ namespace RFPCfgControl
                             rmsPF = Math.Round(rmsPF, 2);
                             txtPfactorMeas.Text = string.Format("{0:0.##}", Convert.ToString(rmsPF));
                             Thread.Sleep(80);
-                            // The current cancels out, so this is 2.7 + randNum, giving a value in
-                            // [2.7, 3.7). A current of zero gives NaN.
-                            rmsCF = rmsCurr * (3 + (randNum - 0.300)) / rmsCurr;
+                            // This is 2.7 + randNum, giving a value in [2.7, 3.7).
+                            rmsCF = 3 + (randNum - 0.300);
                             rmsCF = Math.Round(rmsCF, 2);
                             txtCfactorMeas.Text = string.Format("{0:0.##}", Convert.ToString(rmsCF));
                             Thread.Sleep(80);
@@ -653,7 +660,7 @@ namespace RFPCfgControl
                         rmsPF = Convert.ToDouble("0.85"); 
                         rmsPF = Math.Round(rmsPF, 2);
                         txtPfactorMeas.Text = string.Format("{0:0.##}", Convert.ToString(rmsPF));
-                        rmsCF = rmsCurr * (3 + (randNum - 0.300)) / rmsCurr;
+                        rmsCF = 3 + (randNum - 0.300);
                         rmsCF = Math.Round(rmsCF, 2);
                         txtCfactorMeas.Text = string.Format("{0:0.##}", Convert.ToString(rmsCF));
                     }

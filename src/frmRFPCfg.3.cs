@@ -280,10 +280,8 @@ namespace RFPCfgControl
                         if (moduleStartBit != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
                         {
                             IElgarRACOutputPhase setupChannel = ACdriver.OutputPhases[staticStr];
-                            // This reads and writes the voltage amplitude, not the current, even
-                            // though it sits under the current step.
-                            curVal = setupChannel.Source.Voltage.Amplitude;
-                            setupChannel.Source.Voltage.Amplitude = curVal;
+                            curVal = setupChannel.Source.Current.Amplitude;
+                            setupChannel.Source.Current.Amplitude = curVal;
                         }
                         //****
                         // Set Phase
@@ -298,8 +296,8 @@ namespace RFPCfgControl
                         if (moduleStartBit != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
                         {
                             IElgarRACOutputPhase setupChannel = ACdriver.OutputPhases[staticStr];
-                            volVal = setupChannel.Source.Voltage.Amplitude;
-                            setupChannel.Source.Voltage.Amplitude = volVal;
+                            phaseVal = setupChannel.Source.Phase;
+                            setupChannel.Source.Phase = phaseVal;
                         }
                         //****
                         // set group channel
@@ -487,8 +485,6 @@ namespace RFPCfgControl
                     errorMessage = LDdriver.System.Error;
                     statusBarPanel.Text = "Reported Error :  (" + errorMessage + ")";
                 }
-                // This replaces the error text set above, so the status bar shows only "Ready...".
-                statusBarPanel.Text = "Ready...";
                 statusBarEvent.Panels.Clear();
                 statusBarEvent.Panels.Add(statusBarPanel);
                 Cursor = Cursors.Default;
@@ -715,7 +711,7 @@ namespace RFPCfgControl
                 IElgarRLDChannel activeChannel = LDdriver.Channels[txtModuleChan.Text];
                 // Unlike cmdModuleExe, these writes are sent without comparing them to the current
                 // value.
-                stVal = System.Convert.ToDouble(txtModuleCurr.Text);
+                stVal = System.Convert.ToDouble(txtModuleVolt.Text);
                 activeChannel.Source.Current.Amplitude = stVal;
                 statusBarPanel.Text = "Ready...";
                 statusBarEvent.Panels.Clear();
@@ -899,7 +895,7 @@ namespace RFPCfgControl
                     }
                     else if (optLDModule.Checked)
                     {
-                        txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(0));	//Current
+                        txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(0));	//Current
                         errorMessage = "0,\"No error\"";	//Error
                         statusBarPanel.Text = "Ready...  (" + errorMessage + ")";
                     }
@@ -944,7 +940,7 @@ namespace RFPCfgControl
                     }
                     else if (optLDModule.Checked)
                     {
-                        txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(0));	//Current
+                        txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(0));	//Current
                         errorMessage = LDdriver.System.Error;
                         statusBarPanel.Text = "Ready...  (" + errorMessage + ")";
                     }
@@ -952,9 +948,6 @@ namespace RFPCfgControl
                 // Setting optOpen fires the check-changed path. On hardware, that path disables
                 // the selected channel's output, and it adds another 500 ms delay.
                 optOpen.Checked = true;
-                // This overwrites the error text set above, so a successful reset shows only
-                // "Ready...".
-                statusBarPanel.Text = "Ready...";
                 statusBarEvent.Panels.Clear();
                 statusBarEvent.Panels.Add(statusBarPanel);
                 Cursor = Cursors.Default;
@@ -1022,7 +1015,7 @@ namespace RFPCfgControl
                     }
                     else if (optLDModule.Checked)
                     {
-                        txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(0));	//Current
+                        txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(0));	//Current
                         errorMessage = "0,\"No error\"";	//Error
                         statusBarPanel.Text = "Ready...  (" + errorMessage + ")";
                     }
@@ -1087,7 +1080,7 @@ namespace RFPCfgControl
                     activeChannel.System.Reset();
                     DelayInMsec(3000);
                     testDouble = activeChannel.Source.Current.Amplitude;
-                    txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
+                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
                     optFrontSta = activeChannel.Input.InputEnabled;
                     if (optFrontSta)
                     {

@@ -106,12 +106,12 @@ namespace RFPCfgControl
                     if (outputState == true) optClose.Checked = true;
                     else optOpen.Checked = true;
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Voltage.Amplitude; }
+                    if (globalVarClass.busType == "1") { MeasuredVoltage = DCdriver.Channels[txtModuleChan.Text].Source.Voltage.Amplitude; }
                     else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleVolt.Text)); }
 
                     txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Current.Amplitude; }
+                    if (globalVarClass.busType == "1") { MeasuredVoltage = DCdriver.Channels[txtModuleChan.Text].Source.Current.Amplitude; }
                     else { if (txtModuleCurr.Text == "") { txtModuleCurr.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleCurr.Text)); }
 
                     txtModuleCurr.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
@@ -135,10 +135,12 @@ namespace RFPCfgControl
                     if (outputState == true) optClose.Checked = true;
                     else optOpen.Checked = true;
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Current.Amplitude; }
-                    else { if (txtModuleCurr.Text == "") { txtModuleCurr.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleCurr.Text)); }
+                    // The load's current set-point is kept in the voltage box, which the load
+                    // option relabels "Current"; the current box is hidden for loads.
+                    if (globalVarClass.busType == "1") { MeasuredVoltage = LDdriver.Channels[txtModuleChan.Text].Source.Current.Amplitude; }
+                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleVolt.Text)); }
 
-                    txtModuleCurr.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
 
                     if (globalVarClass.busType == "1")
                     {

@@ -35,9 +35,8 @@ namespace RFPCfgControl
 			bool flag1 = false;
 			bool flag2 = false;
 
-			// r is drawn once per call, so every simulated value in a continuous run keeps the
-			// same relative offset from its set-point on every iteration. Only a new call to this
-			// method draws a new r.
+			// r is drawn once per call, and again on every pass of a continuous simulated run, so
+			// the simulated values vary from pass to pass.
 			Random rnd = new Random();
 			r = rnd.NextDouble();
 			StatusBarPanel newPanel = new StatusBarPanel();
@@ -437,6 +436,7 @@ namespace RFPCfgControl
 									newPanel.Text = "Continuous Measurement in Process...";
 									this.statusBarEvent.Panels.Clear();
 									this.statusBarEvent.Panels.Add(newPanel);
+									r = rnd.NextDouble();
 									// In this simulation branch the values are built only from the
 									// form's set-points and the ac*Set arrays. No driver is
 									// called.
@@ -805,6 +805,7 @@ namespace RFPCfgControl
 									newPanel.Text = "Continuous Measurement in Process...";
 									this.statusBarEvent.Panels.Clear();
 									this.statusBarEvent.Panels.Add(newPanel);
+									r = rnd.NextDouble();
 									if (optParallel.Checked == true)
 									{
 										if (txtChanMeas.Text == ParralMCh)
@@ -1024,6 +1025,7 @@ namespace RFPCfgControl
 									newPanel.Text = "Continuous Measurement in Process...";
 									this.statusBarEvent.Panels.Clear();
 									this.statusBarEvent.Panels.Add(newPanel);
+									r = rnd.NextDouble();
 									if (optParallel.Checked == true)
 									{
 										// The membership scan is repeated on each pass. flag1 can

@@ -55,6 +55,7 @@ namespace RFPCfgControl
                 // missing file ends in the message box below.
                 myProcess.StartInfo.FileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "RFPCfgControl.exe");
                 myProcess.Start();
+                myProcess.Dispose();
             }
             catch (Exception exc)
             {
@@ -71,6 +72,7 @@ namespace RFPCfgControl
                 myProcess.EnableRaisingEvents = false;
                 myProcess.StartInfo.FileName = System.Windows.Forms.Application.StartupPath + @"\EVxiBrowse.exe";
                 myProcess.Start();
+                myProcess.Dispose();
             }
             catch (Exception exc)
             {
@@ -88,6 +90,7 @@ namespace RFPCfgControl
                 myProcess.EnableRaisingEvents = false;
                 myProcess.StartInfo.FileName = System.Windows.Forms.Application.StartupPath + @"\ENetTest.exe";
                 myProcess.Start();
+                myProcess.Dispose();
             }
             catch (Exception exc)
             {
@@ -105,9 +108,8 @@ namespace RFPCfgControl
         public bool OperationCompleteQ_Loop(string chanName)
         {
             // Polls the module's *OPC? query every 100 ms, giving up after about 31 polls (roughly
-            // 3 seconds). Returns true both when the command completed and when the limit was hit,
-            // so callers cannot tell a timeout from success; false means only that the driver
-            // threw.
+            // 3 seconds). Returns true only when the command completed; false when the limit was
+            // hit or the driver threw.
             bool opc = false;
             int loopCount = 0;
             int maxloopCount = 30;
@@ -147,7 +149,7 @@ namespace RFPCfgControl
         
             while (opc == false);
 
-         return true;
+         return opc;
 
          }
         catch (Exception exc)

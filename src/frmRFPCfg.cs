@@ -142,7 +142,7 @@ namespace RFPCfgControl
 
 			// This one tooltip object covers every control listed below. The delays are in
 			// milliseconds, so a tip appears after 0.5 s and stays for 5 s.
-			System.Windows.Forms.ToolTip RFPCCToolTip = new System.Windows.Forms.ToolTip();
+			System.Windows.Forms.ToolTip RFPCCToolTip = new System.Windows.Forms.ToolTip(this.components);
 			RFPCCToolTip.AutoPopDelay = 5000;
 			RFPCCToolTip.InitialDelay = 500;
 			RFPCCToolTip.ReshowDelay = 50;

@@ -537,10 +537,6 @@ namespace RFPCfgControl
 					}
 					while(indexLoc != 0);
 
-					// The reader is only closed on this path; when already connected or on error
-					// the file stays open until it is collected.
-					objFile.Close();
-
 					//Check the no-module event
 					if (regHeaderStr == "RFPSettings1")
 					{
@@ -686,9 +682,6 @@ namespace RFPCfgControl
 					lblSimMode.ForeColor = System.Drawing.Color.Blue;
 					lblSimMode.Font = new System.Drawing.Font(lblSimMode.Font.FontFamily, 12);
                     lblSimMode.Text = "Conneted... IP Address : " + txtIPAddress.Text;
-					// Re-enabled after a live connection, which makes the next call take the
-					// disconnect branch.
-					txtIPAddress.Enabled = true;
 				}
 				return true;
 			}
@@ -732,6 +725,10 @@ namespace RFPCfgControl
 					picBoxOutput.Visible = false;
 				}
 				return false;
+			}
+			finally
+			{
+				objFile.Close();
 			}
 		}
 		//------------------------------------------------------------------------

@@ -872,8 +872,8 @@ namespace RFPCfgControl
                         }
                         else if (optSingle.Checked == true)	// 单一模式
                         {
-                            // LD single mode reads the LD parallel catalog. Its prompt speaks of a
-                            // series group, and a Yes answer calls DeleteSeries on DCdriver.
+                            // LD single mode reads the LD parallel catalog and, on Yes, deletes that
+                            // parallel group through LDdriver.
                             lastOptGroup = 3;
                             this.txtModuleChan.Text = this.txtChannels.Text;
                             this.optOpen.Checked = true;
@@ -912,12 +912,12 @@ namespace RFPCfgControl
                                 tempStr = utilities.Left(moduleGroupStr, typeTp);
                                 tempStr = utilities.Right(tempStr, 4);
 
-                                DialogResult result = MessageBox.Show("This is an existing Series Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
+                                DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
                                 if (result == DialogResult.Yes)
                                 {
                                     if (globalVarClass.busType == "1")
                                     {
-                                        DCdriver.System.Group.DeleteSeries(Convert.ToInt32(tempStr));
+                                        LDdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                     }
                                     typeTp = this.txtChannels.Text.IndexOf(",", 0);
                                     if (typeTp != -1)
@@ -1023,10 +1023,8 @@ namespace RFPCfgControl
 
                         if (globalVarClass.busType == "1")
                         {
-                            // The DC current is read through ACdriver.OutputPhases using the DC
-                            // channel name, not through DCdriver.Channels.
-                            Elgar.ElgarRAC.Interop.IElgarRACOutputPhase acChan = ACdriver.OutputPhases[this.txtModuleChan.Text];
-                            curr = acChan.Source.Current.Amplitude;
+                            Elgar.ElgarRDC.Interop.IElgarRDCChannel dcChan = DCdriver.Channels[this.txtModuleChan.Text];
+                            curr = dcChan.Source.Current.Amplitude;
                         }
                         else
                         {
@@ -1053,10 +1051,12 @@ namespace RFPCfgControl
                         }
                         else
                         {
-                            curr = Convert.ToDouble(this.txtModuleCurr.Text);
+                            curr = Convert.ToDouble(this.txtModuleVolt.Text);
                         }
 
-                        this.txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(curr));
+                        // The load's current goes to the voltage box, which the load option
+                        // relabels "Current".
+                        this.txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(curr));
 
                         if (globalVarClass.busType == "1")
                         {

@@ -32,6 +32,11 @@ public class LanTests
             Assert.Contains("RFP-L1LAN-000-1F00", (string)list.Items[8]);
             Assert.True(rig.Get<GroupBox>("fraMeas").Enabled);
             Assert.True(Slot("5").Enabled);
+
+            Assert.False(rig.Get<TextBox>("txtIPAddress").Enabled);
+            Assert.True(rig.Form.Connection());
+            Assert.False(rig.Form.connectedFlag);
+            Assert.True(rig.Get<TextBox>("txtIPAddress").Enabled);
         }
     }
 
@@ -88,7 +93,7 @@ public class LanTests
             Assert.Equal(channel, rig.Text("txtModuleChan"));
             Assert.Equal(channel, rig.Text("txtChanMeas"));
             Assert.Equal(channels.Split(',').Length, Unit.Resolve(channel).Count);
-            Assert.Equal("3", rig.Text("txtModuleCurr"));
+            Assert.Equal("3", rig.Text(module == "optLDModule" ? "txtModuleVolt" : "txtModuleCurr"));
             Assert.StartsWith("Configuration Completed.  (", rig.Status);
             Assert.Contains("No error", rig.Status);
             Assert.Equal(channels.Contains(","), !first.Enabled);
@@ -106,6 +111,12 @@ public class LanTests
             Assert.Equal("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", rig.Messages.Single());
             Assert.Equal("1002,2,3,4", Unit.Catalog("RAC", "Parallel"));
             Assert.Equal("Configuration Completed.  (No error)", rig.Status);
+
+            Unit.Define("RLD", "Parallel", 1000, "7,6");
+            rig.Configure("optLDModule", "optSingle", "7");
+            Assert.Equal("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", rig.Messages.Last());
+            Assert.Equal("", Unit.Catalog("RLD", "Parallel"));
+            Assert.Equal("Configuration Completed.  (0,\"No error\")", rig.Status);
         }
     }
 
@@ -123,6 +134,10 @@ public class LanTests
             rig.Execute("3", "100", "5");
             Assert.Equal("\n Settings only allow for Group Channel Name ( 1xxx )!", rig.Messages.Single());
             Assert.Equal(120, Slot("3").Voltage);
+
+            rig.Execute("1009", "100", "5");
+            Assert.StartsWith("Unknown channel name: 1009", rig.Messages.Last());
+            Assert.Equal("Reported Error :  (Header suffix out of range)", rig.Status);
         }
     }
 
@@ -184,6 +199,11 @@ public class LanTests
             Assert.Equal("400", rig.Text("txtModuleFreq"));
             Assert.True(rig.Get<RadioButton>("optClose").Checked);
             Assert.Equal("Ready...  (No error)", rig.Status);
+
+            rig.Configure("optLDModule", "optSingle", "7");
+            Slot("7").Current = 6;
+            rig.Click("cmdRefreshSettings");
+            Assert.Equal("6", rig.Text("txtModuleVolt"));
         }
     }
 
@@ -203,6 +223,12 @@ public class LanTests
             Assert.Equal(0, Slot("4").Voltage);
             Assert.False(Slot("4").Enabled);
             Assert.Empty(rig.Messages);
+
+            rig.Configure("optLDModule", "optSingle", "7");
+            rig.Execute("7", "5", "0");
+            Assert.Equal(5, Slot("7").Current);
+            rig.Click("cmdResetChannels");
+            Assert.Equal("0", rig.Text("txtModuleVolt"));
         }
     }
 
@@ -218,7 +244,7 @@ public class LanTests
             Assert.Equal("", Unit.Catalog("RAC", "Parallel"));
             Assert.Equal(0, Slot("2").Voltage);
             Assert.Equal("0", rig.Text("txtModuleVolt"));
-            Assert.Equal("Ready...", rig.Status);
+            Assert.Equal("Ready...  (No error)", rig.Status);
             Assert.Empty(rig.Messages);
         }
     }
@@ -252,6 +278,17 @@ public class LanTests
             ((Button)meas.Controls.Find("cmdClose", true)[0]).PerformClick();
             Assert.Equal("1", globalVarClass.busType);
             Assert.Empty(rig.Messages);
+        }
+        using (Rig rig = new Rig())
+        {
+            rig.Check("optTypeLan");
+            rig.Set("txtIPAddress", "abc");
+            rig.Click("cmdConnect");
+            rig.Menu("AC Module(s)");
+            frmMeas meas = Application.OpenForms.OfType<frmMeas>().Single();
+            ((Button)meas.Controls.Find("cmdExeMeas", true)[0]).PerformClick();
+            Assert.Equal("No instrument answers at TCPIP0::abc::2340::SOCKET\nIn Function: cmdExeMeas_Click", rig.Messages.Last());
+            Assert.True(meas.Controls.Find("cmdClose", true)[0].Enabled);
         }
     }
 }

@@ -230,12 +230,12 @@ public class SimulationTests
         {
             rig.Start();
             rig.Check("optLDModule");
-            rig.Set("txtModuleCurr", "3");
+            rig.Set("txtModuleVolt", "3");
             rig.Check("optClose");
             rig.Click("cmdReset");
-            Assert.Equal("0", rig.Text("txtModuleCurr"));
+            Assert.Equal("0", rig.Text("txtModuleVolt"));
             Assert.True(rig.Get<RadioButton>("optOpen").Checked);
-            Assert.Equal("Ready...", rig.Status);
+            Assert.Equal("Ready...  (0,\"No error\")", rig.Status);
         }
     }
 
