@@ -19,12 +19,12 @@ namespace RFPCfgControl
             // CreateSubKey opens the section if it exists and creates it otherwise, under the
             // per-user application registry key.
             RegistryKey appKey = Application.UserAppDataRegistry;
-            RegistryKey HKCU =
+            RegistryKey sectionKey =
             appKey.CreateSubKey(regKey);
             appKey.Close();
             //This sets the HKEY_CURRENT_USER\Software\[Company Name]\
             //[Product Name]\[Section]\Key
-            if (HKCU == null)
+            if (sectionKey == null)
             {
                 return;
             }
@@ -32,7 +32,7 @@ namespace RFPCfgControl
             // was not saved.
             try
             {
-                HKCU.SetValue(Key, Setting);
+                sectionKey.SetValue(Key, Setting);
                 return;
             }
             catch
@@ -43,7 +43,7 @@ namespace RFPCfgControl
             {
                 // Runs on both the success and the failure path, so the key handle is always
                 // released.
-                HKCU.Close();
+                sectionKey.Close();
             }
         }
 
@@ -62,18 +62,18 @@ namespace RFPCfgControl
             String regKey = FormRegKey(Section);
 
             RegistryKey appKey = Application.UserAppDataRegistry;
-            RegistryKey HKCU = appKey.OpenSubKey(regKey);
+            RegistryKey sectionKey = appKey.OpenSubKey(regKey);
             appKey.Close();
 
             //This retrieves the HKEY_CURRENT_USER\Software\[Company Name]\
             //     [Product Name]\[Section]\Key
-            if (HKCU != null)
+            if (sectionKey != null)
             {
                 // A missing value inside an existing section gives Default here, not null.
-                Object st = HKCU.GetValue(Key, Default);
+                Object st = sectionKey.GetValue(Key, Default);
                 // Closed before the type check, so none of the return paths below leave the handle
                 // open.
-                HKCU.Close();
+                sectionKey.Close();
                 if (st != null)
                 {
                     if (!(st is String))

@@ -23,7 +23,7 @@ namespace RFPCfgControl
 		private System.Windows.Forms.Label lblCF;
 		private System.Windows.Forms.Label lblPkCurr;
 		private System.Windows.Forms.GroupBox fraMeasure;
-		private System.Windows.Forms.TextBox textBox8;
+		private System.Windows.Forms.TextBox txtPkCurrMeas;
 		private System.Windows.Forms.Label lblFreq;
 		private System.Windows.Forms.Button cmdClose;
 		private System.Windows.Forms.Button cmdStopMeas;
@@ -101,7 +101,7 @@ namespace RFPCfgControl
 			this.fraMeasure = new System.Windows.Forms.GroupBox();
 			this.txtFreqMeas = new System.Windows.Forms.TextBox();
 			this.lblFreq = new System.Windows.Forms.Label();
-			this.textBox8 = new System.Windows.Forms.TextBox();
+			this.txtPkCurrMeas = new System.Windows.Forms.TextBox();
 			this.txtCfactorMeas = new System.Windows.Forms.TextBox();
 			this.txtPfactorMeas = new System.Windows.Forms.TextBox();
 			this.txtAppPwrMeas = new System.Windows.Forms.TextBox();
@@ -192,7 +192,7 @@ namespace RFPCfgControl
 			this.fraMeasure.Controls.AddRange(new System.Windows.Forms.Control[] {
 																					 this.txtFreqMeas,
 																					 this.lblFreq,
-																					 this.textBox8,
+																					 this.txtPkCurrMeas,
 																					 this.txtCfactorMeas,
 																					 this.txtPfactorMeas,
 																					 this.txtAppPwrMeas,
@@ -234,17 +234,17 @@ namespace RFPCfgControl
 			this.lblFreq.TabIndex = 16;
 			this.lblFreq.Text = "Frequency :";
 			// 
-			// textBox8
+			// txtPkCurrMeas
 			// 
-			this.textBox8.BackColor = System.Drawing.Color.Black;
-			this.textBox8.Font = new System.Drawing.Font("Arial", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.textBox8.ForeColor = System.Drawing.Color.Yellow;
-			this.textBox8.Location = new System.Drawing.Point(128, 456);
-			this.textBox8.Name = "textBox8";
-			this.textBox8.TabIndex = 15;
-			this.textBox8.Text = "0.000";
-			this.textBox8.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
-			this.textBox8.Visible = false;
+			this.txtPkCurrMeas.BackColor = System.Drawing.Color.Black;
+			this.txtPkCurrMeas.Font = new System.Drawing.Font("Arial", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.txtPkCurrMeas.ForeColor = System.Drawing.Color.Yellow;
+			this.txtPkCurrMeas.Location = new System.Drawing.Point(128, 456);
+			this.txtPkCurrMeas.Name = "txtPkCurrMeas";
+			this.txtPkCurrMeas.TabIndex = 15;
+			this.txtPkCurrMeas.Text = "0.000";
+			this.txtPkCurrMeas.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			this.txtPkCurrMeas.Visible = false;
 			// 
 			// txtCfactorMeas
 			// 

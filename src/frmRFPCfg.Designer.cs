@@ -86,7 +86,7 @@ namespace RFPCfgControl
             menuItemAbout = new System.Windows.Forms.MenuItem();
             listBoxModules = new System.Windows.Forms.ListBox();
             pictureBoxLogo = new System.Windows.Forms.PictureBox();
-            groupBox1 = new System.Windows.Forms.GroupBox();
+            fraInterfaceType = new System.Windows.Forms.GroupBox();
             optTypeLan = new System.Windows.Forms.RadioButton();
             optTypeSim = new System.Windows.Forms.RadioButton();
             lblSimMode = new System.Windows.Forms.Label();
@@ -99,7 +99,7 @@ namespace RFPCfgControl
             this.fraModuleSettings.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.statusBarPanelEvent)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogo)).BeginInit();
-            this.groupBox1.SuspendLayout();
+            this.fraInterfaceType.SuspendLayout();
             this.SuspendLayout();
             // 
             // cmdReset
@@ -798,16 +798,16 @@ namespace RFPCfgControl
             this.pictureBoxLogo.TabIndex = 23;
             this.pictureBoxLogo.TabStop = false;
             // 
-            // groupBox1
+            // fraInterfaceType
             // 
-            this.groupBox1.Controls.Add(this.optTypeLan);
-            this.groupBox1.Controls.Add(this.optTypeSim);
-            this.groupBox1.Location = new System.Drawing.Point(8, 20);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(157, 40);
-            this.groupBox1.TabIndex = 24;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Interface Type :";
+            this.fraInterfaceType.Controls.Add(this.optTypeLan);
+            this.fraInterfaceType.Controls.Add(this.optTypeSim);
+            this.fraInterfaceType.Location = new System.Drawing.Point(8, 20);
+            this.fraInterfaceType.Name = "fraInterfaceType";
+            this.fraInterfaceType.Size = new System.Drawing.Size(157, 40);
+            this.fraInterfaceType.TabIndex = 24;
+            this.fraInterfaceType.TabStop = false;
+            this.fraInterfaceType.Text = "Interface Type :";
             // 
             // optTypeLan
             // 
@@ -845,7 +845,7 @@ namespace RFPCfgControl
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(680, 457);
             this.Controls.Add(this.lblSimMode);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.fraInterfaceType);
             this.Controls.Add(this.pictureBoxLogo);
             this.Controls.Add(this.listBoxModules);
             this.Controls.Add(this.statusBarEvent);
@@ -873,7 +873,7 @@ namespace RFPCfgControl
             this.fraModuleSettings.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.statusBarPanelEvent)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxLogo)).EndInit();
-            this.groupBox1.ResumeLayout(false);
+            this.fraInterfaceType.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -127,7 +127,7 @@ namespace RFPCfgControl
         private System.Windows.Forms.MenuItem menuItemDCmodules;
         private System.Windows.Forms.MenuItem menuItemLDmodules;
         private System.Windows.Forms.Button cmdLastCfg;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox fraInterfaceType;
         private System.Windows.Forms.RadioButton optTypeLan;
         private System.Windows.Forms.RadioButton optTypeSim;
         private System.Windows.Forms.Label lblSimMode;
@@ -185,8 +185,7 @@ namespace RFPCfgControl
             // Instances are counted by this process's name, so another program with the same
             // process name also counts as a running instance.
             Process p = Process.GetCurrentProcess();
-            string numb = p.ProcessName;
-			System.Diagnostics.Process[] processes = Process.GetProcessesByName(numb);
+			System.Diagnostics.Process[] processes = Process.GetProcessesByName(p.ProcessName);
 			string msg;
 			DialogResult response;
 			if (processes.Length > 1)

@@ -8,57 +8,57 @@ namespace RFPCfgControl
     /// </summary>
     public class globalVarClass
     {
-        private static String m_globalVar = "";
+        private static String m_busType = "";
         /// <summary>
         /// No check is made on the value; whatever text is assigned, including null, is returned
         /// unchanged.
         /// </summary>
         public static String busType
         {
-            get { return m_globalVar; }
-            set { m_globalVar = value; }
+            get { return m_busType; }
+            set { m_busType = value; }
         }
 
-        private static String m_globalVar1 = "";
+        private static String m_ipAddress = "";
         public static String ipAddress
         {
-            get { return m_globalVar1; }
-            set { m_globalVar1 = value; }
+            get { return m_ipAddress; }
+            set { m_ipAddress = value; }
         }
 
-        private static String m_globalVar2 = "";
+        private static String m_measVoltage = "";
         public static String measVoltage
         {
-            get { return m_globalVar2; }
-            set { m_globalVar2 = value; }
+            get { return m_measVoltage; }
+            set { m_measVoltage = value; }
         }
 
-        private static String m_globalVar3 = "";
+        private static String m_measCurrent = "";
         public static String measCurrent
         {
-            get { return m_globalVar3; }
-            set { m_globalVar3 = value; }
+            get { return m_measCurrent; }
+            set { m_measCurrent = value; }
         }
 
-        private static String m_globalVar4 = "";
+        private static String m_measFrequency = "";
         public static String measFrequency
         {
-            get { return m_globalVar4; }
-            set { m_globalVar4 = value; }
+            get { return m_measFrequency; }
+            set { m_measFrequency = value; }
         }
 
-        private static String m_globalVar5 = "";
+        private static String m_measPhase = "";
         public static String measPhase
         {
-            get { return m_globalVar5; }
-            set { m_globalVar5 = value; }
+            get { return m_measPhase; }
+            set { m_measPhase = value; }
         }
 
-        private static String m_globalVar6 = "";
+        private static String m_acChannel = "";
         public static String acChannel
         {
-            get { return m_globalVar6; }
-            set { m_globalVar6 = value; }
+            get { return m_acChannel; }
+            set { m_acChannel = value; }
         }
     }
 }

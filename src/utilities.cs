@@ -62,10 +62,10 @@ namespace RFPCfgControl
         /// </summary>
         public static void getVersion()
         {
-            Type objType1 = Type.GetType("System.Int32");
-            Assembly dll1 = Assembly.GetAssembly(objType1);
-            AssemblyName name1 = dll1.GetName();
-            Version version1 = name1.Version;
+            Type int32Type = Type.GetType("System.Int32");
+            Assembly assembly = Assembly.GetAssembly(int32Type);
+            AssemblyName assemblyName = assembly.GetName();
+            Version version = assemblyName.Version;
         }
     }
 }
