@@ -19,26 +19,26 @@ namespace RFPCfgControl
 		public void measureData()
 		{
 			int cycledelay;
-			double r, c;
-			int n;
-			int k = 0;
-			int mnum;
+			double randNum, measVolt;
+			int indexLoc;
+			int moduleCnt = 0;
+			int moduleChannel;
 			// Default combined-channel id. It keeps this value unless the first configuration
 			// entry is parsed and Parallel, Phase (AC only) or Series is checked.
-			string ParralMCh = "1000";
+			string groupChannelNum = "1000";
 			// Holds the module ids parsed from moduleConfiguration. Index 0 is the first (master)
-			// entry, and k is the highest index written. A configuration with 100 or more entries
-			// would overflow this array.
-			string[] ch = new string[100];
-			string lch, lstr, lstr1;
-			bool flag = false;
-			bool flag1 = false;
-			bool flag2 = false;
+			// entry, and moduleCnt is the highest index written. A configuration with 100 or more
+			// entries would overflow this array.
+			string[] moduleNum = new string[100];
+			string modConfig, tempModConfig;
+			bool isFirst = false;
+			bool memberFlag = false;
+			bool foundFlag = false;
 
-			// r is drawn once per call, and again on every pass of a continuous simulated run, so
-			// the simulated values vary from pass to pass.
+			// randNum is drawn once per call, and again on every pass of a continuous simulated
+			// run, so the simulated values vary from pass to pass.
 			Random rnd = new Random();
-			r = rnd.NextDouble();
+			randNum = rnd.NextDouble();
 			StatusBarPanel newPanel = new StatusBarPanel();
 			newPanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			// The icon is loaded from the startup folder. If the file is missing, the constructor
@@ -52,7 +52,7 @@ namespace RFPCfgControl
 				// them, including the catch.
 				optCycleMeas.Enabled = false;
 				optOnceMeas.Enabled = false;
-				double rVolt, hVolt, fVolt;
+				double measCurr, measFreq, measPhase;
 				// Bus type "1" takes live readings through the IVI drivers. Any other value uses
 				// the simulation branch further down.
 				if (globalVarClass.busType == "1")
@@ -78,61 +78,57 @@ namespace RFPCfgControl
 									// The phase is looked up by the channel text on each read. A
 									// name the driver does not know throws, and the catch ends the
 									// run.
-									IElgarRACOutputPhase rACOutputPhase1 = ACdriver.OutputPhases[txtChanMeas.Text];
-									c = rACOutputPhase1.Measure.MeasureVoltage();
+									measVolt = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasureVoltage();
 								}
 								else
 								{
-									// Simulated reading: set-point × (1 + (r − 0.5)/1500), so it
-									// deviates by at most ±1/3000. For 230 V the result lies
+									// Simulated reading: set-point × (1 + (randNum − 0.5)/1500), so
+									// it deviates by at most ±1/3000. For 230 V the result lies
 									// between about 229.923 and 230.077, then it is rounded to 3
 									// places.
-									c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-									c = Math.Round(c, 3);
+									measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+									measVolt = Math.Round(measVolt, 3);
 								}
-								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 								// Each of the four reads is followed by an 80 ms pause, which adds
 								// 320 ms per pass.
 								System.Threading.Thread.Sleep(80);
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase2 = ACdriver.OutputPhases[txtChanMeas.Text];
-									rVolt = rACOutputPhase2.Measure.MeasureCurrent();
+									measCurr = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasureCurrent();
 								}
 								else
 								{
 									// Current uses a ±1/2000 band. For 10 A the result lies
 									// between 9.995 and 10.005.
-									rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-									rVolt = Math.Round(rVolt, 3);
+									measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+									measCurr = Math.Round(measCurr, 3);
 								}
-								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 								System.Threading.Thread.Sleep(80);
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase3 = ACdriver.OutputPhases[txtChanMeas.Text];
-									hVolt = rACOutputPhase3.Measure.MeasureFrequency();
+									measFreq = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasureFrequency();
 								}
 								else
 								{
 									// Frequency and phase are not perturbed. They are only rounded
 									// to 2 places.
-									hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-									hVolt = Math.Round(hVolt, 2);
+									measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+									measFreq = Math.Round(measFreq, 2);
 								}
-								txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
+								txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
 								System.Threading.Thread.Sleep(80);
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase4 = ACdriver.OutputPhases[txtChanMeas.Text];
-									fVolt = rACOutputPhase4.Measure.MeasurePhase();
+									measPhase = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasurePhase();
 								}
 								else
 								{
-									fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-									fVolt = Math.Round(fVolt, 2);
+									measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+									measPhase = Math.Round(measPhase, 2);
 								}
-								txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+								txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 								System.Threading.Thread.Sleep(80);
 								// Read on every pass, so editing the delay box takes effect on the
 								// next cycle. Non-integer text throws and stops the run through
@@ -157,48 +153,44 @@ namespace RFPCfgControl
 								cmdMeasure.Enabled = true;
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase5 = ACdriver.OutputPhases[txtChanMeas.Text];
-									c = rACOutputPhase5.Measure.MeasureVoltage();
+									measVolt = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasureVoltage();
 								}
 								else
 								{
-									c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-									c = Math.Round(c, 3);
+									measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+									measVolt = Math.Round(measVolt, 3);
 								}
-								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase6 = ACdriver.OutputPhases[txtChanMeas.Text];
-									rVolt = rACOutputPhase6.Measure.MeasureCurrent();
+									measCurr = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasureCurrent();
 								}
 								else
 								{
-									rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-									rVolt = Math.Round(rVolt, 3);
+									measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+									measCurr = Math.Round(measCurr, 3);
 								}
-								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase7 = ACdriver.OutputPhases[txtChanMeas.Text];
-									hVolt = rACOutputPhase7.Measure.MeasureFrequency();
+									measFreq = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasureFrequency();
 								}
 								else
 								{
-									hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-									hVolt = Math.Round(hVolt, 2);
+									measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+									measFreq = Math.Round(measFreq, 2);
 								}
-								txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
+								txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRACOutputPhase rACOutputPhase8 = ACdriver.OutputPhases[txtChanMeas.Text];
-									fVolt = rACOutputPhase8.Measure.MeasurePhase();
+									measPhase = ACdriver.OutputPhases[txtChanMeas.Text].Measure.MeasurePhase();
 								}
 								else
 								{
-									fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-									fVolt = Math.Round(fVolt, 2);
+									measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+									measPhase = Math.Round(measPhase, 2);
 								}
-								txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+								txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 							}
 						}
 					}
@@ -215,30 +207,28 @@ namespace RFPCfgControl
 								this.statusBarEvent.Panels.Add(newPanel);
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRDCChannel rDCChannel1 = DCdriver.Channels[txtChanMeas.Text];
 									// The DC path reads only voltage and current, so its pauses
 									// add 160 ms per pass. It subtracts 200 ms rather than 250 ms
 									// from the period.
-									c = rDCChannel1.Measure.MeasureVoltage();
+									measVolt = DCdriver.Channels[txtChanMeas.Text].Measure.MeasureVoltage();
 								}
 								else
 								{
-									c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-									c = Math.Round(c, 3);
+									measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+									measVolt = Math.Round(measVolt, 3);
 								}
-								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 								System.Threading.Thread.Sleep(80);
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRDCChannel rDCChannel2 = DCdriver.Channels[txtChanMeas.Text];
-									rVolt = rDCChannel2.Measure.MeasureCurrent();
+									measCurr = DCdriver.Channels[txtChanMeas.Text].Measure.MeasureCurrent();
 								}
 								else
 								{
-									rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-									rVolt = Math.Round(rVolt, 3);
+									measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+									measCurr = Math.Round(measCurr, 3);
 								}
-								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 								System.Threading.Thread.Sleep(80);
 								cycledelay = System.Convert.ToInt32(txtCycleDelay.Text);
 								// With a delay of 2, the wait is 1800 ms.
@@ -256,26 +246,24 @@ namespace RFPCfgControl
 								cmdMeasure.Enabled = true;
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRDCChannel rDCChannel3 = DCdriver.Channels[txtChanMeas.Text];
-									c = rDCChannel3.Measure.MeasureVoltage();
+									measVolt = DCdriver.Channels[txtChanMeas.Text].Measure.MeasureVoltage();
 								}
 								else
 								{
-									c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-									c = Math.Round(c, 3);
+									measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+									measVolt = Math.Round(measVolt, 3);
 								}
-								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRDCChannel rDCChannel4 = DCdriver.Channels[txtChanMeas.Text];
-									rVolt = rDCChannel4.Measure.MeasureCurrent();
+									measCurr = DCdriver.Channels[txtChanMeas.Text].Measure.MeasureCurrent();
 								}
 								else
 								{
-									rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-									rVolt = Math.Round(rVolt, 3);
+									measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+									measCurr = Math.Round(measCurr, 3);
 								}
-								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+								txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 							}
 						}
 					}
@@ -292,17 +280,16 @@ namespace RFPCfgControl
 								this.statusBarEvent.Panels.Add(newPanel);
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRLDChannel rLDChannel1 = LDdriver.Channels[txtChanMeas.Text];
 									// A load channel gives only a current reading, yet the value
 									// is written to the voltage box.
-									rVolt = rLDChannel1.Measure.MeasureCurrent();
+									measCurr = LDdriver.Channels[txtChanMeas.Text].Measure.MeasureCurrent();
 								}
 								else
 								{
-									rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-									rVolt = Math.Round(rVolt, 3);
+									measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+									measCurr = Math.Round(measCurr, 3);
 								}
-								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 								System.Threading.Thread.Sleep(80);
 								cycledelay = System.Convert.ToInt32(txtCycleDelay.Text);
 								DelayInMsec(cycledelay * 1000 - 200);
@@ -319,15 +306,14 @@ namespace RFPCfgControl
 								cmdMeasure.Enabled = true;
 								if (globalVarClass.busType == "1")
 								{
-									IElgarRLDChannel rLDChannel2 = LDdriver.Channels[txtChanMeas.Text];
-									rVolt = rLDChannel2.Measure.MeasureCurrent();
+									measCurr = LDdriver.Channels[txtChanMeas.Text].Measure.MeasureCurrent();
 								}
 								else
 								{
-									rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-									rVolt = Math.Round(rVolt, 3);
+									measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+									measCurr = Math.Round(measCurr, 3);
 								}
-								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+								txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 							}
 						}
 					}
@@ -345,83 +331,82 @@ namespace RFPCfgControl
 				{
 					if (optACModule.Checked == true)
 					{
-						// The parse splits moduleConfiguration at commas into ch. The first entry
-						// goes to ch[0] and each later one to the next index. It stops when n
-						// reaches 0: either there is no comma left, or the text after the last
-						// comma is empty.
-						lch = this.moduleConfiguration;
+						// The parse splits moduleConfiguration at commas into moduleNum. The first
+						// entry goes to moduleNum[0] and each later one to the next index. It stops
+						// when indexLoc reaches 0: either there is no comma left, or the text after
+						// the last comma is empty.
+						modConfig = this.moduleConfiguration;
 						do
 						{
-							n = lch.IndexOf(",", 0);
-							if (n == -1)
+							indexLoc = modConfig.IndexOf(",", 0);
+							if (indexLoc == -1)
 							{
-								n = 0;
-								k = k + 1;
-								ch[k] = utilities.Left(lch, n);
-								flag = false;
+								indexLoc = 0;
+								moduleCnt = moduleCnt + 1;
+								moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
+								isFirst = false;
 							}
 							else
 							{
-								// flag makes sure the first entry is parsed only once per call.
+								// isFirst makes sure the first entry is parsed only once per call.
 								// That entry sets the master id and the combined-channel id.
-								if (!flag)
+								if (!isFirst)
 								{
-									lstr = utilities.Left(lch, n);
+									tempModConfig = utilities.Left(modConfig, indexLoc);
 									// Convert.ToInt16 throws on a non-numeric or out-of-range
 									// first entry, which ends the call in the catch.
-									mnum = System.Convert.ToInt16(lstr);
-									ch[k] = lstr;
+									moduleChannel = System.Convert.ToInt16(tempModConfig);
+									moduleNum[moduleCnt] = tempModConfig;
 									// The combined id is the first module number plus 1000 for
 									// Parallel or Phase, or plus 2000 for Series. A first module
 									// of 3 gives "1003" or "2003".
 									if (this.optParallel.Checked == true || this.optPhase.Checked == true)
-										ParralMCh = System.Convert.ToString(1000 + mnum);
+										groupChannelNum = System.Convert.ToString(1000 + moduleChannel);
 									else if (this.optSeries.Checked == true)
-										ParralMCh = System.Convert.ToString(2000 + mnum);
-									flag = true;
+										groupChannelNum = System.Convert.ToString(2000 + moduleChannel);
+									isFirst = true;
 								}
-								lch = utilities.Mid(lch, n);
-								if (lch != "")
+								modConfig = utilities.Mid(modConfig, indexLoc);
+								if (modConfig != "")
 								{
-									// Drops the leading comma left by Mid(lch, n) before the next
-									// field is searched.
-									lstr1 = utilities.Mid(lch, 1);
-									lch = lstr1;
-									n = lch.IndexOf(",", 0);
+									// Drops the leading comma left by Mid(modConfig, indexLoc)
+									// before the next field is searched.
+									modConfig = utilities.Mid(modConfig, 1);
+									indexLoc = modConfig.IndexOf(",", 0);
 									// The last field has no trailing comma, so its whole remaining
 									// length is taken.
-									if (n == -1)
-										n = lch.Length;
-									k = k + 1;
-									ch[k] = utilities.Left(lch, n);
+									if (indexLoc == -1)
+										indexLoc = modConfig.Length;
+									moduleCnt = moduleCnt + 1;
+									moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
 								}
 								else
 								{
-									n = 0;
+									indexLoc = 0;
 								}
 							}
-						} while (n != 0);
-						// flag1 is set when the typed channel matches one of the parsed module
-						// ids, in slots 0 to k−1.
+						} while (indexLoc != 0);
+						// memberFlag is set when the typed channel matches one of the parsed module
+						// ids, in slots 0 to moduleCnt−1.
 						int i = 0;
-						for (; i < k; i++)
+						for (; i < moduleCnt; i++)
 						{
-							if (txtChanMeas.Text == ch[i])
+							if (txtChanMeas.Text == moduleNum[i])
 							{
-								flag1 = true;
+								memberFlag = true;
 							}
 						}
 						i = 0;
-						// flag2 accepts a channel that is listed in popModules or equals the
+						// foundFlag accepts a channel that is listed in popModules or equals the
 						// combined id. Without a match, no measurement is taken.
 						for (; i <= popMCount; i++)
 						{
-							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == ParralMCh)
+							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == groupChannelNum)
 							{
-								flag2 = true;
+								foundFlag = true;
 							}
 						}
-						if (flag2 == false)
+						if (foundFlag == false)
 						{
 							MessageBox.Show("Invavid channel number, please make sure the channel number is the module in the RFP system ! ", "RFPCfgControl", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -436,148 +421,139 @@ namespace RFPCfgControl
 									newPanel.Text = "Continuous Measurement in Process...";
 									this.statusBarEvent.Panels.Clear();
 									this.statusBarEvent.Panels.Add(newPanel);
-									r = rnd.NextDouble();
+									randNum = rnd.NextDouble();
 									// In this simulation branch the values are built only from the
 									// form's set-points and the ac*Set arrays. No driver is
 									// called.
 									if (optParallel.Checked == true)
 									{
 										// The combined channel reports the full set-point.
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											// A member module gets the total current divided by k.
-											// With 30 A and k = 3, that is about 10 A. Then ch[0]
-											// is lowered by 0.4 and ch[1] raised by 0.4, which
-											// makes the modules differ while the sum over those
-											// two stays the same.
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) / k * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											if (txtChanMeas.Text == ch[0])
-												rVolt = rVolt - 0.4;
-											else if (txtChanMeas.Text == ch[1])
-												rVolt = rVolt + 0.4;
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											// A member module gets the total current divided by
+											// moduleCnt. With 30 A and moduleCnt = 3, that is about
+											// 10 A. Then moduleNum[0] is lowered by 0.4 and
+											// moduleNum[1] raised by 0.4, which makes the modules
+											// differ while the sum over those two stays the same.
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measCurr = measCurr - 0.4;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measCurr = measCurr + 0.4;
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
 									}
 									else if (optPhase.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
 											// In Phase mode the combined id reports the first
 											// phase's set-points from acVoltSet[0], acCurrSet[0]
 											// and acPhaseSet[0].
-											c = System.Convert.ToDouble(acVoltSet[0]) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[0]) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[0]);
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[0]) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[0]) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[0]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (txtChanMeas.Text == ch[0])
+										else if (txtChanMeas.Text == moduleNum[0])
 										{
-											c = System.Convert.ToDouble(acVoltSet[0]);
-											c = (Convert.ToDouble(c) *
-												 (1.0 + (r - 0.5) / 1500));
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[0]);
-											rVolt = (Convert.ToDouble(rVolt) *
-													 (1.0 + (r - 0.5) / 1000));
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[0]);
-											fVolt = (Convert.ToDouble(fVolt));
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[0]);
+											measVolt = measVolt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[0]);
+											measCurr = measCurr * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[0]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (txtChanMeas.Text == ch[1])
+										else if (txtChanMeas.Text == moduleNum[1])
 										{
-											c = System.Convert.ToDouble(acVoltSet[1]);
-											c = (Convert.ToDouble(c) *
-												 (1.0 + (r - 0.5) / 1500));
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[1]);
-											rVolt = (Convert.ToDouble(rVolt) *
-													 (1.0 + (r - 0.5) / 1000));
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[1]);
-											fVolt = (Convert.ToDouble(fVolt));
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[1]);
+											measVolt = measVolt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[1]);
+											measCurr = measCurr * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[1]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (txtChanMeas.Text == ch[2])
+										else if (txtChanMeas.Text == moduleNum[2])
 										{
-											c = System.Convert.ToDouble(acVoltSet[2]);
-											c = (Convert.ToDouble(c) *
-												 (1.0 + (r - 0.5) / 1500));
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[2]);
-											rVolt = (Convert.ToDouble(rVolt) *
-													 (1.0 + (r - 0.5) / 1000));
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[2]);
-											fVolt = (Convert.ToDouble(fVolt));
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[2]);
+											measVolt = measVolt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[2]);
+											measCurr = measCurr * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[2]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
 									}
 									else if (optSingle.Checked == true)
 									{
-										c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-										c = Math.Round(c, 3);
-										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-										rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-										rVolt = Math.Round(rVolt, 3);
-										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-										hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-										hVolt = Math.Round(hVolt, 2);
-										txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-										fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-										fVolt = Math.Round(fVolt, 2);
-										txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+										measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+										measVolt = Math.Round(measVolt, 3);
+										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+										measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+										measCurr = Math.Round(measCurr, 3);
+										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+										measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+										measFreq = Math.Round(measFreq, 2);
+										txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+										measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+										measPhase = Math.Round(measPhase, 2);
+										txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 									}
 									cycledelay = System.Convert.ToInt32(txtCycleDelay.Text);
 									// The simulation loop has no per-read pauses, but it still
@@ -596,133 +572,124 @@ namespace RFPCfgControl
 									cmdMeasure.Enabled = true;
 									if (optParallel.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) / k * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											if (txtChanMeas.Text == ch[0])
-												rVolt = rVolt - 0.4;
-											else if (txtChanMeas.Text == ch[1])
-												rVolt = rVolt + 0.4;
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measCurr = measCurr - 0.4;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measCurr = measCurr + 0.4;
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
 									}
 									else if (optPhase.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(acVoltSet[0]) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[0]) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[0]);
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[0]) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[0]) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[0]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (txtChanMeas.Text == ch[0])
+										else if (txtChanMeas.Text == moduleNum[0])
 										{
-											c = System.Convert.ToDouble(acVoltSet[0]);
-											c = (Convert.ToDouble(c) *
-												 (1.0 + (r - 0.5) / 1500));
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[0]);
-											rVolt = (Convert.ToDouble(rVolt) *
-													 (1.0 + (r - 0.5) / 1000));
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[0]);
-											fVolt = (Convert.ToDouble(fVolt));
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[0]);
+											measVolt = measVolt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[0]);
+											measCurr = measCurr * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[0]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (txtChanMeas.Text == ch[1])
+										else if (txtChanMeas.Text == moduleNum[1])
 										{
-											c = System.Convert.ToDouble(acVoltSet[1]);
-											c = (Convert.ToDouble(c) *
-												 (1.0 + (r - 0.5) / 1500));
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[1]);
-											rVolt = (Convert.ToDouble(rVolt) *
-													 (1.0 + (r - 0.5) / 1000));
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[1]);
-											fVolt = (Convert.ToDouble(fVolt));
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[1]);
+											measVolt = measVolt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[1]);
+											measCurr = measCurr * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[1]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
-										else if (txtChanMeas.Text == ch[2])
+										else if (txtChanMeas.Text == moduleNum[2])
 										{
-											c = System.Convert.ToDouble(acVoltSet[2]);
-											c = (Convert.ToDouble(c) *
-												 (1.0 + (r - 0.5) / 1500));
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(acCurrSet[2]);
-											rVolt = (Convert.ToDouble(rVolt) *
-													 (1.0 + (r - 0.5) / 1000));
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-											hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-											hVolt = Math.Round(hVolt, 2);
-											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-											fVolt = System.Convert.ToDouble(acPhaseSet[2]);
-											fVolt = (Convert.ToDouble(fVolt));
-											fVolt = Math.Round(fVolt, 2);
-											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+											measVolt = System.Convert.ToDouble(acVoltSet[2]);
+											measVolt = measVolt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(acCurrSet[2]);
+											measCurr = measCurr * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+											measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+											measFreq = Math.Round(measFreq, 2);
+											txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+											measPhase = System.Convert.ToDouble(acPhaseSet[2]);
+											measPhase = Math.Round(measPhase, 2);
+											txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 										}
 									}
 									else if (optSingle.Checked == true)
 									{
-										c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-										c = Math.Round(c, 3);
-										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-										rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-										rVolt = Math.Round(rVolt, 3);
-										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
-										hVolt = System.Convert.ToDouble(txtModuleFreq.Text);
-										hVolt = Math.Round(hVolt, 2);
-										txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(hVolt));
-										fVolt = System.Convert.ToDouble(txtModulePhase.Text);
-										fVolt = Math.Round(fVolt, 2);
-										txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(fVolt));
+										measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+										measVolt = Math.Round(measVolt, 3);
+										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+										measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+										measCurr = Math.Round(measCurr, 3);
+										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
+										measFreq = System.Convert.ToDouble(txtModuleFreq.Text);
+										measFreq = Math.Round(measFreq, 2);
+										txtMeasFreq.Text = String.Format("{0:0.##}", System.Convert.ToString(measFreq));
+										measPhase = System.Convert.ToDouble(txtModulePhase.Text);
+										measPhase = Math.Round(measPhase, 2);
+										txtMeasPhase.Text = String.Format("{0:0.##}", System.Convert.ToString(measPhase));
 									}
 								}
 							}
@@ -730,67 +697,66 @@ namespace RFPCfgControl
 					}
 					else if (optDCModule.Checked == true)
 					{
-						lch = this.moduleConfiguration;
+						modConfig = this.moduleConfiguration;
 						do
 						{
-							n = lch.IndexOf(",", 0);
-							if (n == -1)
+							indexLoc = modConfig.IndexOf(",", 0);
+							if (indexLoc == -1)
 							{
-								n = 0;
-								k = k + 1;
-								ch[k] = utilities.Left(lch, n);
-								flag = false;
+								indexLoc = 0;
+								moduleCnt = moduleCnt + 1;
+								moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
+								isFirst = false;
 							}
 							else
 							{
-								if (!flag)
+								if (!isFirst)
 								{
-									lstr = utilities.Left(lch, n);
-									mnum = System.Convert.ToInt16(lstr);
-									ch[k] = lstr;
+									tempModConfig = utilities.Left(modConfig, indexLoc);
+									moduleChannel = System.Convert.ToInt16(tempModConfig);
+									moduleNum[moduleCnt] = tempModConfig;
 									// For DC and load, only Parallel and Series set a combined id.
 									// Phase leaves it at "1000".
 									if (this.optParallel.Checked == true)
-										ParralMCh = System.Convert.ToString(1000 + mnum);
+										groupChannelNum = System.Convert.ToString(1000 + moduleChannel);
 									else if (this.optSeries.Checked == true)
-										ParralMCh = System.Convert.ToString(2000 + mnum);
-									flag = true;
+										groupChannelNum = System.Convert.ToString(2000 + moduleChannel);
+									isFirst = true;
 								}
-								lch = utilities.Mid(lch, n);
-								if (lch != "")
+								modConfig = utilities.Mid(modConfig, indexLoc);
+								if (modConfig != "")
 								{
-									lstr1 = utilities.Mid(lch, 1);
-									lch = lstr1;
-									n = lch.IndexOf(",", 0);
-									if (n == -1)
-										n = lch.Length;
-									k = k + 1;
-									ch[k] = utilities.Left(lch, n);
+									modConfig = utilities.Mid(modConfig, 1);
+									indexLoc = modConfig.IndexOf(",", 0);
+									if (indexLoc == -1)
+										indexLoc = modConfig.Length;
+									moduleCnt = moduleCnt + 1;
+									moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
 								}
 								else
 								{
-									n = 0;
+									indexLoc = 0;
 								}
 							}
-						} while (n != 0);
+						} while (indexLoc != 0);
 
 						int i = 0;
-						for (; i < k; i++)
+						for (; i < moduleCnt; i++)
 						{
-							if (txtChanMeas.Text == ch[i])
+							if (txtChanMeas.Text == moduleNum[i])
 							{
-								flag1 = true;
+								memberFlag = true;
 							}
 						}
 						i = 0;
 						for (; i <= popMCount; i++)
 						{
-							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == ParralMCh)
+							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == groupChannelNum)
 							{
-								flag2 = true;
+								foundFlag = true;
 							}
 						}
-						if (flag2 == false)
+						if (foundFlag == false)
 						{
 							MessageBox.Show("Invavid channel number, please make sure the channel number is the module in the RFP system ! ", "RFPCfgControl", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -805,72 +771,72 @@ namespace RFPCfgControl
 									newPanel.Text = "Continuous Measurement in Process...";
 									this.statusBarEvent.Panels.Clear();
 									this.statusBarEvent.Panels.Add(newPanel);
-									r = rnd.NextDouble();
+									randNum = rnd.NextDouble();
 									if (optParallel.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) / k * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											if (txtChanMeas.Text == ch[0])
-												rVolt = rVolt - 0.4;
-											else if (txtChanMeas.Text == ch[1])
-												rVolt = rVolt + 0.4;
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measCurr = measCurr - 0.4;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measCurr = measCurr + 0.4;
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
 									}
 									else if (optSeries.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
 											// In Series mode voltage is divided across modules
-											// instead of current. With 48 V and k = 2 each module
-											// gets about 24 V, then ch[0] is lowered by 0.6 and
-											// ch[1] raised by 0.6.
-											c = System.Convert.ToDouble(txtModuleVolt.Text) / k * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											if (txtChanMeas.Text == ch[0])
-												c = c - 0.6;
-											else if (txtChanMeas.Text == ch[1])
-												c = c + 0.6;
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+											// instead of current. With 48 V and moduleCnt = 2 each
+											// module gets about 24 V, then moduleNum[0] is lowered
+											// by 0.6 and moduleNum[1] raised by 0.6.
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measVolt = measVolt - 0.6;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measVolt = measVolt + 0.6;
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 											// Current is the same in every series module, so the
 											// full set-point is reported.
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
 
 									}
 									else if (optSingle.Checked == true)
 									{
-										c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-										c = Math.Round(c, 3);
-										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-										rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-										rVolt = Math.Round(rVolt, 3);
-										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+										measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+										measVolt = Math.Round(measVolt, 3);
+										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+										measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+										measCurr = Math.Round(measCurr, 3);
+										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 									}
 									cycledelay = System.Convert.ToInt32(txtCycleDelay.Text);
 									DelayInMsec(cycledelay * 1000 - 200);
@@ -887,63 +853,63 @@ namespace RFPCfgControl
 									cmdMeasure.Enabled = true;
 									if (optParallel.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) / k * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											if (txtChanMeas.Text == ch[0])
-												rVolt = rVolt - 0.4;
-											else if (txtChanMeas.Text == ch[1])
-												rVolt = rVolt + 0.4;
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measCurr = measCurr - 0.4;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measCurr = measCurr + 0.4;
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
 									}
 									else if (optSeries.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) / k * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											if (txtChanMeas.Text == ch[0])
-												c = c - 0.6;
-											else if (txtChanMeas.Text == ch[1])
-												c = c + 0.6;
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measVolt = measVolt - 0.6;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measVolt = measVolt + 0.6;
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
 
 									}
 									else if (optSingle.Checked == true)
 									{
-										c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-										c = Math.Round(c, 3);
-										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-										rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-										rVolt = Math.Round(rVolt, 3);
-										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+										measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+										measVolt = Math.Round(measVolt, 3);
+										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+										measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+										measCurr = Math.Round(measCurr, 3);
+										txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 									}
 								}
 							}
@@ -952,65 +918,64 @@ namespace RFPCfgControl
 					}
 					else if (optLDModule.Checked == true)
 					{
-						lch = this.moduleConfiguration;
+						modConfig = this.moduleConfiguration;
 						do
 						{
-							n = lch.IndexOf(",", 0);
-							if (n == -1)
+							indexLoc = modConfig.IndexOf(",", 0);
+							if (indexLoc == -1)
 							{
-								n = 0;
-								k = k + 1;
-								ch[k] = utilities.Left(lch, n);
-								flag = false;
+								indexLoc = 0;
+								moduleCnt = moduleCnt + 1;
+								moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
+								isFirst = false;
 							}
 							else
 							{
-								if (!flag)
+								if (!isFirst)
 								{
-									lstr = utilities.Left(lch, n);
-									mnum = System.Convert.ToInt16(lstr);
-									ch[k] = lstr;
+									tempModConfig = utilities.Left(modConfig, indexLoc);
+									moduleChannel = System.Convert.ToInt16(tempModConfig);
+									moduleNum[moduleCnt] = tempModConfig;
 									if (this.optParallel.Checked == true)
-										ParralMCh = System.Convert.ToString(1000 + mnum);
+										groupChannelNum = System.Convert.ToString(1000 + moduleChannel);
 									else if (this.optSeries.Checked == true)
-										ParralMCh = System.Convert.ToString(2000 + mnum);
-									flag = true;
+										groupChannelNum = System.Convert.ToString(2000 + moduleChannel);
+									isFirst = true;
 								}
-								lch = utilities.Mid(lch, n);
-								if (lch != "")
+								modConfig = utilities.Mid(modConfig, indexLoc);
+								if (modConfig != "")
 								{
-									lstr1 = utilities.Mid(lch, 1);
-									lch = lstr1;
-									n = lch.IndexOf(",", 0);
-									if (n == -1)
-										n = lch.Length;
-									k = k + 1;
-									ch[k] = utilities.Left(lch, n);
+									modConfig = utilities.Mid(modConfig, 1);
+									indexLoc = modConfig.IndexOf(",", 0);
+									if (indexLoc == -1)
+										indexLoc = modConfig.Length;
+									moduleCnt = moduleCnt + 1;
+									moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
 								}
 								else
 								{
-									n = 0;
+									indexLoc = 0;
 								}
 							}
-						} while (n != 0);
+						} while (indexLoc != 0);
 
 						int i = 0;
-						for (; i < k; i++)
+						for (; i < moduleCnt; i++)
 						{
-							if (txtChanMeas.Text == ch[i])
+							if (txtChanMeas.Text == moduleNum[i])
 							{
-								flag1 = true;
+								memberFlag = true;
 							}
 						}
 						i = 0;
 						for (; i <= popMCount; i++)
 						{
-							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == ParralMCh)
+							if (txtChanMeas.Text == popModules[i] || txtChanMeas.Text == groupChannelNum)
 							{
-								flag2 = true;
+								foundFlag = true;
 							}
 						}
-						if (flag2 == false)
+						if (foundFlag == false)
 						{
 							MessageBox.Show("Invavid channel number, please make sure the channel number is the module in the RFP system ! ", "RFPCfgControl", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
@@ -1025,49 +990,49 @@ namespace RFPCfgControl
 									newPanel.Text = "Continuous Measurement in Process...";
 									this.statusBarEvent.Panels.Clear();
 									this.statusBarEvent.Panels.Add(newPanel);
-									r = rnd.NextDouble();
+									randNum = rnd.NextDouble();
 									if (optParallel.Checked == true)
 									{
-										// The membership scan is repeated on each pass. flag1 can
-										// only become true here, never reset, so the result
+										// The membership scan is repeated on each pass. memberFlag
+										// can only become true here, never reset, so the result
 										// matches the scan done before the loop.
 										i = 0;
-										for (; i < k; i++)
+										for (; i < moduleCnt; i++)
 										{
-											if (txtChanMeas.Text == ch[i])
+											if (txtChanMeas.Text == moduleNum[i])
 											{
-												flag1 = true;
+												memberFlag = true;
 											}
 										}
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
 											// The load parallel member splits voltage rather than
-											// current. It uses k and the same ±0.4 offset on ch[0]
-											// and ch[1].
-											c = System.Convert.ToDouble(txtModuleVolt.Text) / k * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											if (txtChanMeas.Text == ch[0])
-												c = c - 0.4;
-											else if (txtChanMeas.Text == ch[1])
-												c = c + 0.4;
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+											// current. It uses moduleCnt and the same ±0.4 offset
+											// on moduleNum[0] and moduleNum[1].
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measVolt = measVolt - 0.4;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measVolt = measVolt + 0.4;
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 										}
 
 									}
 									else if (optSingle.Checked == true)
 									{
-										c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-										c = Math.Round(c, 3);
-										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+										measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+										measVolt = Math.Round(measVolt, 3);
+										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 									}
 									cycledelay = System.Convert.ToInt32(txtCycleDelay.Text);
 									DelayInMsec(cycledelay * 1000 - 200);
@@ -1084,32 +1049,32 @@ namespace RFPCfgControl
 									cmdMeasure.Enabled = true;
 									if (optParallel.Checked == true)
 									{
-										if (txtChanMeas.Text == ParralMCh)
+										if (txtChanMeas.Text == groupChannelNum)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
-											rVolt = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (r - 0.5) / 1000);
-											rVolt = Math.Round(rVolt, 3);
-											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(rVolt));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
+											measCurr = System.Convert.ToDouble(txtModuleCurr.Text) * (1.0 + (randNum - 0.5) / 1000);
+											measCurr = Math.Round(measCurr, 3);
+											txtMeasCurr.Text = String.Format("{0:0.##}", System.Convert.ToString(measCurr));
 										}
-										else if (flag1 == true)
+										else if (memberFlag == true)
 										{
-											c = System.Convert.ToDouble(txtModuleVolt.Text) / k * (1.0 + (r - 0.5) / 1500);
-											c = Math.Round(c, 3);
-											if (txtChanMeas.Text == ch[0])
-												c = c - 0.4;
-											else if (txtChanMeas.Text == ch[1])
-												c = c + 0.4;
-											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+											measVolt = System.Convert.ToDouble(txtModuleVolt.Text) / moduleCnt * (1.0 + (randNum - 0.5) / 1500);
+											measVolt = Math.Round(measVolt, 3);
+											if (txtChanMeas.Text == moduleNum[0])
+												measVolt = measVolt - 0.4;
+											else if (txtChanMeas.Text == moduleNum[1])
+												measVolt = measVolt + 0.4;
+											txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 										}
 
 									}
 									else if (optSingle.Checked == true)
 									{
-										c = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (r - 0.5) / 1500);
-										c = Math.Round(c, 3);
-										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(c));
+										measVolt = System.Convert.ToDouble(txtModuleVolt.Text) * (1.0 + (randNum - 0.5) / 1500);
+										measVolt = Math.Round(measVolt, 3);
+										txtMeasVolt.Text = String.Format("{0:0.##}", System.Convert.ToString(measVolt));
 									}
 								}
 							}
