@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Elgar.ElgarRAC.Interop;
 using Elgar.ElgarRDC.Interop;
 using Elgar.ElgarRLD.Interop;
-using IviRAC = Ivi.Driver.Interop;
 
 
 namespace RFPCfgControl
@@ -34,7 +33,6 @@ namespace RFPCfgControl
             // plus 2000 (series); "1000" is only the starting value, before simulation mode parses
             // the module list.
             string groupChannelNum = "1000";
-            string moduleChan = "";
             string[] moduleNum = new string[100];
             string tempModConfig;
             bool isFirst = false;
@@ -47,7 +45,7 @@ namespace RFPCfgControl
 
             try
             {
-                int moduleStartBit;
+                int indexLoc;
                 double curVal;
                 double volVal;
                 double phaseVal;
@@ -69,13 +67,13 @@ namespace RFPCfgControl
                 // name, so "3,4,5" gives staticStr "3" and txtChan "1003". Without a comma, both
                 // take the channel box text.
                 modConfig = txtChannels.Text;
-                // moduleStartBit keeps this result, and the AC branch tests it against -1 later to
+                // indexLoc keeps this result, and the AC branch tests it against -1 later to
                 // decide whether a list was entered. The simulation branch overwrites it, but that
                 // branch never reaches the AC code.
-                moduleStartBit = modConfig.IndexOf(",", 0);
-                if (moduleStartBit != -1)
+                indexLoc = modConfig.IndexOf(",", 0);
+                if (indexLoc != -1)
                 {
-                    staticStr = utilities.Left(modConfig, moduleStartBit);
+                    staticStr = utilities.Left(modConfig, indexLoc);
                     moduleChannel = System.Convert.ToInt32(staticStr);
                     moduleChannel = moduleChannel + 1000;
                     txtChan = System.Convert.ToString(moduleChannel);
@@ -97,19 +95,19 @@ namespace RFPCfgControl
                     statusBarEvent.Panels.Add(statusBarPanel);
                     modConfig = moduleConfiguration;
                     // This loop walks moduleConfiguration one comma-separated entry at a time and
-                    // fills moduleNum. It stops when moduleStartBit becomes 0, either when no
+                    // fills moduleNum. It stops when indexLoc becomes 0, either when no
                     // comma is left or when the remainder is empty.
                     do
                     {
-                        moduleStartBit = modConfig.IndexOf(",", 0);
-                        if (moduleStartBit == -1)
+                        indexLoc = modConfig.IndexOf(",", 0);
+                        if (indexLoc == -1)
                         {
                             // When no comma is found, the count still goes up, but utilities.Left
                             // is asked for zero characters, so the entry stored here is whatever
                             // that call returns for a length of 0.
-                            moduleStartBit = 0;
+                            indexLoc = 0;
                             moduleCnt = moduleCnt + 1;
-                            moduleNum[moduleCnt] = utilities.Left(modConfig, moduleStartBit);
+                            moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
                             isFirst = false;
                         }
                         else
@@ -118,7 +116,7 @@ namespace RFPCfgControl
                             // 0. Every later entry is stored from index 1 onward.
                             if (!isFirst)
                             {
-                                tempModConfig = utilities.Left(modConfig, moduleStartBit);
+                                tempModConfig = utilities.Left(modConfig, indexLoc);
                                 // ToInt16 throws on a non-numeric entry or one outside the short
                                 // range. The exception goes to the catch block below.
                                 moduleChannel = System.Convert.ToInt16(tempModConfig);
@@ -135,28 +133,27 @@ namespace RFPCfgControl
                             }
                             // The text from the comma onward is kept. Mid(…, 1) then drops the
                             // leading comma before the next entry is cut out.
-                            modConfig = utilities.Mid(modConfig, moduleStartBit);
+                            modConfig = utilities.Mid(modConfig, indexLoc);
                             if (modConfig != "")
                             {
-                                moduleChan = utilities.Mid(modConfig, 1);
-                                modConfig = moduleChan;
-                                moduleStartBit = modConfig.IndexOf(",", 0);
-                                if (moduleStartBit == -1)
+                                modConfig = utilities.Mid(modConfig, 1);
+                                indexLoc = modConfig.IndexOf(",", 0);
+                                if (indexLoc == -1)
                                 {
                                     // The last entry has no comma after it, so its whole length is
                                     // taken.
-                                    moduleStartBit = modConfig.Length;
+                                    indexLoc = modConfig.Length;
                                 }
                                 moduleCnt = moduleCnt + 1;
-                                moduleNum[moduleCnt] = utilities.Left(modConfig, moduleStartBit);
+                                moduleNum[moduleCnt] = utilities.Left(modConfig, indexLoc);
                             }
                             else
                             {
-                                moduleStartBit = 0;
+                                indexLoc = 0;
                             }
                         }
 
-                    } while (moduleStartBit != 0);
+                    } while (indexLoc != 0);
 
                     // The channel is accepted if it matches a populated module name or the group
                     // name. popModules is checked up to and including popMCount, the last slot.
@@ -250,7 +247,7 @@ namespace RFPCfgControl
                     //****
                     if (optPhase.Checked || optSingle.Checked)
                     {
-                        prevVal = (double)activeChannel.Source.Voltage.Amplitude;
+                        prevVal = activeChannel.Source.Voltage.Amplitude;
                         volVal = System.Convert.ToDouble(txtModuleVolt.Text);
                         // Each value is written only when it differs from what the instrument
                         // reports. A setting that is already in place is not sent again.
@@ -261,7 +258,7 @@ namespace RFPCfgControl
                         // This runs only when a comma list was given and the channel is neither
                         // its first entry nor the group name. It writes the first entry's voltage
                         // back to itself.
-                        if (moduleStartBit != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
+                        if (indexLoc != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
                         {
                             IElgarRACOutputPhase setupChannel = ACdriver.OutputPhases[staticStr];
                             volVal = setupChannel.Source.Voltage.Amplitude;
@@ -270,14 +267,14 @@ namespace RFPCfgControl
                         //****
                         // Set Current
                         //****
-                        prevVal = (double)activeChannel.Source.Current.Amplitude;
+                        prevVal = activeChannel.Source.Current.Amplitude;
                         curVal = System.Convert.ToDouble(txtModuleCurr.Text);
                         if (prevVal != curVal)
                         {
                             activeChannel.Source.Current.Amplitude = curVal;
                         }
                         
-                        if (moduleStartBit != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
+                        if (indexLoc != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
                         {
                             IElgarRACOutputPhase setupChannel = ACdriver.OutputPhases[staticStr];
                             curVal = setupChannel.Source.Current.Amplitude;
@@ -286,14 +283,14 @@ namespace RFPCfgControl
                         //****
                         // Set Phase
                         //****
-                        prevVal = (double)activeChannel.Source.Phase;
+                        prevVal = activeChannel.Source.Phase;
                         phaseVal = System.Convert.ToDouble(txtModulePhase.Text);
                         if (prevVal != phaseVal)
                         {
                             activeChannel.Source.Phase = phaseVal;
                         }
                         
-                        if (moduleStartBit != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
+                        if (indexLoc != -1 & txtModuleChan.Text != staticStr & txtModuleChan.Text != txtChan)
                         {
                             IElgarRACOutputPhase setupChannel = ACdriver.OutputPhases[staticStr];
                             phaseVal = setupChannel.Source.Phase;
@@ -307,7 +304,7 @@ namespace RFPCfgControl
                             //****
                             // Set Frequency
                             //****
-                            prevVal = (double)activeChannel.Source.Frequency;
+                            prevVal = activeChannel.Source.Frequency;
                             freqVal = System.Convert.ToDouble(txtModuleFreq.Text);
                             if (prevVal != freqVal)
                             {
@@ -316,7 +313,7 @@ namespace RFPCfgControl
                             //****
                             // Set Phase
                             //****
-                            prevVal = (double)activeChannel.Source.Phase;
+                            prevVal = activeChannel.Source.Phase;
                             phaseVal = System.Convert.ToDouble(txtModulePhase.Text);
                             if (prevVal != phaseVal)
                             {
@@ -329,7 +326,7 @@ namespace RFPCfgControl
                         //****
                         // Set Voltage
                         //****
-                        prevVal = (double)activeChannel.Source.Voltage.Amplitude;
+                        prevVal = activeChannel.Source.Voltage.Amplitude;
                         volVal = System.Convert.ToDouble(txtModuleVolt.Text);
                         if (prevVal != volVal)
                         {
@@ -338,7 +335,7 @@ namespace RFPCfgControl
                         //****
                         // Set Current
                         //****
-                        prevVal = (double)activeChannel.Source.Current.Amplitude;
+                        prevVal = activeChannel.Source.Current.Amplitude;
                         curVal = System.Convert.ToDouble(txtModuleCurr.Text);
                         if (prevVal != curVal)
                         {
@@ -347,7 +344,7 @@ namespace RFPCfgControl
                         //****
                         // Set Frequency
                         //****
-                        prevVal = (double)activeChannel.Source.Frequency;
+                        prevVal = activeChannel.Source.Frequency;
                         freqVal = System.Convert.ToDouble(txtModuleFreq.Text);
                         if (prevVal != freqVal)
                         {
@@ -356,7 +353,7 @@ namespace RFPCfgControl
                         //****
                         // Set Phase
                         //****
-                        prevVal = (double)activeChannel.Source.Phase;
+                        prevVal = activeChannel.Source.Phase;
                         phaseVal = System.Convert.ToDouble(txtModulePhase.Text);
                         if (prevVal != phaseVal)
                         {
@@ -395,13 +392,13 @@ namespace RFPCfgControl
                         // without a message.
                         if (txtModuleChan.Text == staticStr || txtModuleChan.Text == txtChan)
                         {
-                            prevVal = (double)activeChannel.Source.Voltage.Amplitude;
+                            prevVal = activeChannel.Source.Voltage.Amplitude;
                             volVal = System.Convert.ToDouble(txtModuleVolt.Text);
                             if (prevVal != volVal)
                             {
                                 activeChannel.Source.Voltage.Amplitude = volVal;
                             }
-                            prevVal = (double)activeChannel.Source.Current.Amplitude;
+                            prevVal = activeChannel.Source.Current.Amplitude;
                             curVal = System.Convert.ToDouble(txtModuleCurr.Text);
                             if (prevVal != curVal)
                             {
@@ -414,13 +411,13 @@ namespace RFPCfgControl
                         //****
                     else
                     {
-                        prevVal = (double)activeChannel.Source.Voltage.Amplitude;
+                        prevVal = activeChannel.Source.Voltage.Amplitude;
                         volVal = System.Convert.ToDouble(txtModuleVolt.Text);
                         if (prevVal != volVal)
                         {
                             activeChannel.Source.Voltage.Amplitude = volVal;
                         }
-                        prevVal = (double)activeChannel.Source.Current.Amplitude;
+                        prevVal = activeChannel.Source.Current.Amplitude;
                         curVal = System.Convert.ToDouble(txtModuleCurr.Text);
                         if (prevVal != curVal)
                         {
@@ -447,7 +444,7 @@ namespace RFPCfgControl
                     IElgarRLDChannel activeChannel = LDdriver.Channels[txtModuleChan.Text];
                     if (txtModuleChan.Text == staticStr || txtModuleChan.Text == txtChan)
                     {
-                        prevVal = (double)activeChannel.Source.Current.Amplitude;
+                        prevVal = activeChannel.Source.Current.Amplitude;
                         // Load modules show their current setpoint in the voltage box, because the
                         // load option relabels it as "Current". The current box is hidden for
                         // loads.
@@ -680,7 +677,7 @@ namespace RFPCfgControl
             base_time = System.Environment.TickCount;
             do
             {
-                System.Windows.Forms.Application.DoEvents();;
+                System.Windows.Forms.Application.DoEvents();
             }
             while (System.Environment.TickCount - base_time <= ms);
         }
@@ -980,7 +977,7 @@ namespace RFPCfgControl
 
         public void ResetIndividualChannel()
         {
-            double testDouble;
+            double settingValue;
             string errorMessage = null;
             bool optFrontSta;
             int isErr = -1;
@@ -1030,14 +1027,14 @@ namespace RFPCfgControl
                     // from the instrument after three seconds.
                     activeChannel.System.Reset();
                     DelayInMsec(3000);
-                    testDouble = activeChannel.Source.Voltage.Amplitude;
-                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
-                    testDouble = activeChannel.Source.Current.Amplitude;
-                    txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
-                    testDouble = activeChannel.Source.Frequency;
-                    txtModuleFreq.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
-                    testDouble = activeChannel.Source.Phase;
-                    txtModulePhase.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
+                    settingValue = activeChannel.Source.Voltage.Amplitude;
+                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
+                    settingValue = activeChannel.Source.Current.Amplitude;
+                    txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
+                    settingValue = activeChannel.Source.Frequency;
+                    txtModuleFreq.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
+                    settingValue = activeChannel.Source.Phase;
+                    txtModulePhase.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
                     optFrontSta = activeChannel.Output.OutputEnabled;
                     // Setting the radio from the instrument's state also fires
                     // optClose_CheckedChanged. On hardware, that handler writes the same state
@@ -1058,10 +1055,10 @@ namespace RFPCfgControl
                     IElgarRDCChannel activeChannel = DCdriver.Channels[txtModuleChan.Text];
                     activeChannel.System.Reset();
                     DelayInMsec(3000);
-                    testDouble = activeChannel.Source.Voltage.Amplitude;
-                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
-                    testDouble = activeChannel.Source.Current.Amplitude;
-                    txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
+                    settingValue = activeChannel.Source.Voltage.Amplitude;
+                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
+                    settingValue = activeChannel.Source.Current.Amplitude;
+                    txtModuleCurr.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
                     optFrontSta = activeChannel.Output.OutputEnabled;
                     if (optFrontSta)
                     {
@@ -1079,8 +1076,8 @@ namespace RFPCfgControl
                     IElgarRLDChannel activeChannel = LDdriver.Channels[txtModuleChan.Text];
                     activeChannel.System.Reset();
                     DelayInMsec(3000);
-                    testDouble = activeChannel.Source.Current.Amplitude;
-                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(testDouble));
+                    settingValue = activeChannel.Source.Current.Amplitude;
+                    txtModuleVolt.Text = string.Format("{0:0.##}", System.Convert.ToString(settingValue));
                     optFrontSta = activeChannel.Input.InputEnabled;
                     if (optFrontSta)
                     {

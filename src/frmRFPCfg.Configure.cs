@@ -10,13 +10,13 @@ namespace RFPCfgControl
 		/// Defines a group of AC, DC or LD modules from txtChannels, using the module and group
 		/// option buttons. It then reads the setpoints back into the text boxes and shows the
 		/// instrument's error status in the status bar. Returns true on the normal path, including
-		/// early exits through Here, and false only when an exception is caught.
+		/// early exits through Finish, and false only when an exception is caught.
 		/// </summary>
 		public bool configureModule()
 		{
 			string tempStr, err_string= null;
 			double volt, curr, freq, phase;
-			int err_number=-1, typeTp, pos;
+			int err_number=-1, indexLoc, pos;
 
 			this.Cursor = Cursors.WaitCursor;
 			try
@@ -25,20 +25,20 @@ namespace RFPCfgControl
 				cmdConfigure.Enabled = false;
 
                 // 用于模块分组
-                StatusBarPanel panelType4 = new StatusBarPanel();
-                panelType4.AutoSize = StatusBarPanelAutoSize.Spring;
-                panelType4.Icon = new Icon(Application.StartupPath + "\\CYRIVIK.ico");
-                panelType4.AutoSize = StatusBarPanelAutoSize.Spring;
-                panelType4.Text = "Configuring Modules Grouping...";
+                StatusBarPanel statusBarPanel = new StatusBarPanel();
+                statusBarPanel.AutoSize = StatusBarPanelAutoSize.Spring;
+                statusBarPanel.Icon = new Icon(Application.StartupPath + "\\CYRIVIK.ico");
+                statusBarPanel.AutoSize = StatusBarPanelAutoSize.Spring;
+                statusBarPanel.Text = "Configuring Modules Grouping...";
                 statusBarEvent.Panels.Clear();
-                statusBarEvent.Panels.Add(panelType4);
+                statusBarEvent.Panels.Add(statusBarPanel);
                 DelayInMsec(200);
 
                 moduleConfiguration = txtChannels.Text;
 
                 if (channelNamesCheck(moduleConfiguration) == false)
                 {
-                    goto Here;
+                    goto Finish;
                 }
 
                 if (optACModule.Checked == true)			// AC 模块
@@ -53,18 +53,18 @@ namespace RFPCfgControl
                         tempStr = txtChannels.Text;
                         // A parallel group needs at least two modules, so a list without a comma
                         // is rejected before any instrument call is made.
-                        typeTp = tempStr.IndexOf(",", 0);		// 若检查不到逗号
-                        if (typeTp == -1)
+                        indexLoc = tempStr.IndexOf(",", 0);		// 若检查不到逗号
+                        if (indexLoc == -1)
                         {
                             MessageBox.Show("\nCan not confiure one module as a parallel group !", "RFPCfgControl");
-                            goto Here;
+                            goto Finish;
                         }
                         // When the text starts with a comma, the first channel is empty and the
                         // group channel is not derived. txtModuleChan then keeps its earlier
                         // value.
-                        if (typeTp != 0)
+                        if (indexLoc != 0)
                         {
-                            tempStr = utilities.Left(tempStr, typeTp);
+                            tempStr = utilities.Left(tempStr, indexLoc);
                             // The group's channel number is the first module number plus 1000. For
                             // example, "3,4" gives "1003", and this becomes the channel used for
                             // readback and measurement.
@@ -87,10 +87,10 @@ namespace RFPCfgControl
                         {
                             moduleGroupStr = "";
                         }
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
                         // This is the first module number, for example "3" from "3,4". It is used
                         // to wait for the instrument to finish before the error queue is read.
-                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                         if (globalVarClass.busType == "1")
                         {
@@ -101,13 +101,13 @@ namespace RFPCfgControl
                             ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                         }
 
-                        typeTp = moduleGroupStr.IndexOf(",", 0);
+                        indexLoc = moduleGroupStr.IndexOf(",", 0);
                         // A catalog entry is taken to exist only when it contains a comma after
                         // its first character. An empty catalog, or one that begins with a comma,
                         // is treated as no existing group.
-                        if ((typeTp != 0) && (typeTp != -1))
+                        if ((indexLoc != 0) && (indexLoc != -1))
                         {
-                            tempStr = utilities.Left(moduleGroupStr, typeTp);
+                            tempStr = utilities.Left(moduleGroupStr, indexLoc);
                             // The group id is the last four characters before the first comma of
                             // the catalog reply. Convert.ToInt32 throws if these are not digits,
                             // and the catch block then reports the failure.
@@ -123,8 +123,8 @@ namespace RFPCfgControl
                                     // fail on the instrument.
                                     ACdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                 }
-                                typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                 if (globalVarClass.busType == "1")
                                 {
                                     OperationCompleteQ_Loop(tempStr);
@@ -143,18 +143,18 @@ namespace RFPCfgControl
                             moduleGroupStr = ACdriver.System.Group.CatalogPhase;
                         }
 
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                         if (globalVarClass.busType == "1")
                         {
                             OperationCompleteQ_Loop(tempStr);
                             ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                         }
 
-                        typeTp = moduleGroupStr.IndexOf(",", 0);
-                        if ((typeTp != 0) && (typeTp != -1))
+                        indexLoc = moduleGroupStr.IndexOf(",", 0);
+                        if ((indexLoc != 0) && (indexLoc != -1))
                         {
-                            tempStr = utilities.Left(moduleGroupStr, typeTp);
+                            tempStr = utilities.Left(moduleGroupStr, indexLoc);
                             tempStr = utilities.Right(tempStr, 4);
 
                             DialogResult result = MessageBox.Show("This is an existing Phase Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -164,8 +164,8 @@ namespace RFPCfgControl
                                 {
                                     ACdriver.System.Group.DeletePhase(Convert.ToInt32(tempStr));
                                 }
-                                typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                                 if (globalVarClass.busType == "1")
                                 {
@@ -183,8 +183,8 @@ namespace RFPCfgControl
                             ACdriver.System.Group.DefineParallel(this.txtChannels.Text);
                         }
 
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                         if (globalVarClass.busType == "1")
                         {
@@ -201,15 +201,15 @@ namespace RFPCfgControl
                         // DefinePhase is called.
                         lastOptGroup = 2;
                         tempStr = txtChannels.Text;
-                        typeTp = tempStr.IndexOf(",", 0);		// 若检查不到逗号
-                        if (typeTp == -1)
+                        indexLoc = tempStr.IndexOf(",", 0);		// 若检查不到逗号
+                        if (indexLoc == -1)
                         {
                             MessageBox.Show("\nCan not confiure one module as a phase group !", "RFPCfgControl");
-                            goto Here;
+                            goto Finish;
                         }
-                        if (typeTp != 0)
+                        if (indexLoc != 0)
                         {
-                            tempStr = utilities.Left(tempStr, typeTp);
+                            tempStr = utilities.Left(tempStr, indexLoc);
                             // A phase group uses the same +1000 channel offset as a parallel
                             // group. For example, "5,6" gives "1005".
                             pos = Convert.ToInt32(tempStr) + 1000;
@@ -226,8 +226,8 @@ namespace RFPCfgControl
                         {
                             moduleGroupStr = "";
                         }
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                         if (globalVarClass.busType == "1")
                         {
@@ -235,10 +235,10 @@ namespace RFPCfgControl
                             ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                         }
 
-                        typeTp = moduleGroupStr.IndexOf(",", 0);
-                        if ((typeTp != 0) && (typeTp != -1))
+                        indexLoc = moduleGroupStr.IndexOf(",", 0);
+                        if ((indexLoc != 0) && (indexLoc != -1))
                         {
-                            tempStr = utilities.Left(moduleGroupStr, typeTp);
+                            tempStr = utilities.Left(moduleGroupStr, indexLoc);
                             tempStr = utilities.Right(tempStr, 4);
 
                             DialogResult result = MessageBox.Show("This is an existing Phase Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -248,8 +248,8 @@ namespace RFPCfgControl
                                 {
                                     ACdriver.System.Group.DeletePhase(Convert.ToInt32(tempStr));
                                 }
-                                typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                                 if (globalVarClass.busType == "1")
                                 {
@@ -263,8 +263,8 @@ namespace RFPCfgControl
                         {
                             moduleGroupStr = ACdriver.System.Group.CatalogParallel;
                         }
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                         if (globalVarClass.busType == "1")
                         {
@@ -272,10 +272,10 @@ namespace RFPCfgControl
                             ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                         }
 
-                        typeTp = moduleGroupStr.IndexOf(",", 0);
-                        if ((typeTp != 0) && (typeTp != -1))
+                        indexLoc = moduleGroupStr.IndexOf(",", 0);
+                        if ((indexLoc != 0) && (indexLoc != -1))
                         {
-                            tempStr = utilities.Left(moduleGroupStr, typeTp);
+                            tempStr = utilities.Left(moduleGroupStr, indexLoc);
                             tempStr = utilities.Right(tempStr, 4);
 
                             DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -285,8 +285,8 @@ namespace RFPCfgControl
                                 {
                                     ACdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                 }
-                                typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                 if (globalVarClass.busType == "1")
                                 {
                                     OperationCompleteQ_Loop(tempStr);
@@ -303,8 +303,8 @@ namespace RFPCfgControl
                             // first module and the group channel.
                             DelayInMsec(1000);
                         }
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                         if (globalVarClass.busType == "1")
                         {
@@ -340,12 +340,12 @@ namespace RFPCfgControl
                         {
                             moduleGroupStr = "";
                         }
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
                         // A single channel has no comma, so the whole text is used as the module
                         // number. This avoids calling Left with -1.
-                        if (typeTp != -1)
+                        if (indexLoc != -1)
                         {
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                         }
                         else
                         {
@@ -357,10 +357,10 @@ namespace RFPCfgControl
                             ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                         }
 
-                        typeTp = moduleGroupStr.IndexOf(",", 0);
-                        if ((typeTp != 0) && (typeTp != -1))
+                        indexLoc = moduleGroupStr.IndexOf(",", 0);
+                        if ((indexLoc != 0) && (indexLoc != -1))
                         {
-                            tempStr = utilities.Left(moduleGroupStr, typeTp);
+                            tempStr = utilities.Left(moduleGroupStr, indexLoc);
                             tempStr = utilities.Right(tempStr, 4);
 
                             DialogResult result = MessageBox.Show("This is an existing Phase Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -370,10 +370,10 @@ namespace RFPCfgControl
                                 {
                                     ACdriver.System.Group.DeletePhase(Convert.ToInt32(tempStr));
                                 }
-                                typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                if (typeTp != -1)
+                                indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                if (indexLoc != -1)
                                 {
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                 }
                                 else
                                 {
@@ -392,10 +392,10 @@ namespace RFPCfgControl
                         {
                             moduleGroupStr = ACdriver.System.Group.CatalogParallel;
                         }
-                        typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                        if (typeTp != -1)
+                        indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                        if (indexLoc != -1)
                         {
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                         }
                         else
                         {
@@ -408,10 +408,10 @@ namespace RFPCfgControl
                             ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                         }
 
-                        typeTp = moduleGroupStr.IndexOf(",", 0);
-                        if ((typeTp != 0) && (typeTp != -1))
+                        indexLoc = moduleGroupStr.IndexOf(",", 0);
+                        if ((indexLoc != 0) && (indexLoc != -1))
                         {
-                            tempStr = utilities.Left(moduleGroupStr, typeTp);
+                            tempStr = utilities.Left(moduleGroupStr, indexLoc);
                             tempStr = utilities.Right(tempStr, 4);
 
                             DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -421,10 +421,10 @@ namespace RFPCfgControl
                                 {
                                     ACdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                 }
-                                typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                if (typeTp != -1)
+                                indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                if (indexLoc != -1)
                                 {
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                 }
                                 else
                                 {
@@ -453,15 +453,15 @@ namespace RFPCfgControl
                         {
                             lastOptGroup = 0;
                             tempStr = this.txtChannels.Text;
-                            typeTp = tempStr.IndexOf(",", 0);
-                            if (typeTp == -1)
+                            indexLoc = tempStr.IndexOf(",", 0);
+                            if (indexLoc == -1)
                             {
                                 MessageBox.Show("\nCan not confiure one module as a parallel group !", "RFPCfgControl");
-                                goto Here;
+                                goto Finish;
                             }
-                            if (typeTp != 0)
+                            if (indexLoc != 0)
                             {
-                                tempStr = utilities.Left(tempStr, typeTp);
+                                tempStr = utilities.Left(tempStr, indexLoc);
                                 pos = Convert.ToInt32(tempStr) + 1000;
                                 tempStr = Convert.ToString(pos);
                                 this.txtModuleChan.Text = tempStr;
@@ -476,8 +476,8 @@ namespace RFPCfgControl
                             {
                                 moduleGroupStr = "";
                             }
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                             if (globalVarClass.busType == "1")
                             {
@@ -485,10 +485,10 @@ namespace RFPCfgControl
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Series Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -498,8 +498,8 @@ namespace RFPCfgControl
                                     {
                                         DCdriver.System.Group.DeleteSeries(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     
                                     if (globalVarClass.busType == "1")
                                     {
@@ -514,8 +514,8 @@ namespace RFPCfgControl
                                 moduleGroupStr = DCdriver.System.Group.CatalogParallel;
                             }
                             // This procedure must be done again after Catalog:Parallel, otherwise a communication error occurs.
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                             if (globalVarClass.busType == "1")
                             {
@@ -523,10 +523,10 @@ namespace RFPCfgControl
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -536,8 +536,8 @@ namespace RFPCfgControl
                                     {
                                         DCdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     
                                     if (globalVarClass.busType == "1")
                                     {
@@ -552,8 +552,8 @@ namespace RFPCfgControl
                                 DCdriver.System.Group.DefineParallel(this.txtChannels.Text);
                             }
 
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                             if (globalVarClass.busType == "1")
                             {
@@ -567,15 +567,15 @@ namespace RFPCfgControl
                         {
                             lastOptGroup = 1;
                             tempStr = this.txtChannels.Text;
-                            typeTp = tempStr.IndexOf(",", 0);		// 若检查不到逗号
-                            if (typeTp == -1)
+                            indexLoc = tempStr.IndexOf(",", 0);		// 若检查不到逗号
+                            if (indexLoc == -1)
                             {
                                 MessageBox.Show("\nCan not confiure one module as a series group !", "RFPCfgControl");
-                                goto Here;
+                                goto Finish;
                             }
-                            if (typeTp != 0)
+                            if (indexLoc != 0)
                             {
-                                tempStr = utilities.Left(tempStr, typeTp);
+                                tempStr = utilities.Left(tempStr, indexLoc);
                                 // A series group uses +2000 rather than +1000. For example, "3,4"
                                 // gives channel "2003".
                                 pos = Convert.ToInt32(tempStr) + 2000;
@@ -592,18 +592,18 @@ namespace RFPCfgControl
                             {
                                 moduleGroupStr = "";
                             }
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                             if (globalVarClass.busType == "1")
                             {
                                 OperationCompleteQ_Loop(tempStr);
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Series Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -613,8 +613,8 @@ namespace RFPCfgControl
                                     {
                                         DCdriver.System.Group.DeleteSeries(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     if (globalVarClass.busType == "1")
                                     {
                                         OperationCompleteQ_Loop(tempStr);
@@ -628,18 +628,18 @@ namespace RFPCfgControl
                                 moduleGroupStr = DCdriver.System.Group.CatalogParallel;
                             }
                             // This procedure must be done again after Catalog:Parallel, otherwise a communication error occurs.
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                             if (globalVarClass.busType == "1")
                             {
                                 OperationCompleteQ_Loop(tempStr);
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -649,8 +649,8 @@ namespace RFPCfgControl
                                     {
                                         DCdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     if (globalVarClass.busType == "1")
                                     {
                                         OperationCompleteQ_Loop(tempStr);
@@ -664,8 +664,8 @@ namespace RFPCfgControl
                                 DCdriver.System.Group.DefineSeries(this.txtChannels.Text);
                             }
 
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                             if (globalVarClass.busType == "1")
                             {
                                 OperationCompleteQ_Loop(tempStr);
@@ -694,10 +694,10 @@ namespace RFPCfgControl
                             {
                                 moduleGroupStr = "";
                             }
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            if (typeTp != -1)
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            if (indexLoc != -1)
                             {
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                             }
                             else
                             {
@@ -709,10 +709,10 @@ namespace RFPCfgControl
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Series Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -722,10 +722,10 @@ namespace RFPCfgControl
                                     {
                                         DCdriver.System.Group.DeleteSeries(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    if (typeTp != -1)
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    if (indexLoc != -1)
                                     {
-                                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     }
                                     else
                                     {
@@ -744,10 +744,10 @@ namespace RFPCfgControl
                             {
                                 moduleGroupStr = DCdriver.System.Group.CatalogParallel;
                             }
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            if (typeTp != -1)
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            if (indexLoc != -1)
                             {
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                             }
                             else
                             {
@@ -760,10 +760,10 @@ namespace RFPCfgControl
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -773,10 +773,10 @@ namespace RFPCfgControl
                                     {
                                         DCdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    if (typeTp != -1)
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    if (indexLoc != -1)
                                     {
-                                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     }
                                     else
                                     {
@@ -801,15 +801,15 @@ namespace RFPCfgControl
                         {
                             lastOptGroup = 0;
                             tempStr = this.txtChannels.Text;
-                            typeTp = tempStr.IndexOf(",", 0);
-                            if (typeTp == -1)
+                            indexLoc = tempStr.IndexOf(",", 0);
+                            if (indexLoc == -1)
                             {
                                 MessageBox.Show("\nCan not confiure one module as a parallel group !", "RFPCfgControl");
-                                goto Here;
+                                goto Finish;
                             }
-                            if (typeTp != 0)
+                            if (indexLoc != 0)
                             {
-                                tempStr = utilities.Left(tempStr, typeTp);
+                                tempStr = utilities.Left(tempStr, indexLoc);
                                 pos = Convert.ToInt32(tempStr) + 1000;
                                 tempStr = Convert.ToString(pos);
                                 this.txtModuleChan.Text = tempStr;
@@ -824,8 +824,8 @@ namespace RFPCfgControl
                             {
                                 moduleGroupStr = "";
                             }
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                             if (globalVarClass.busType == "1")
                             {
@@ -833,10 +833,10 @@ namespace RFPCfgControl
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -846,8 +846,8 @@ namespace RFPCfgControl
                                     {
                                         LDdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     if (globalVarClass.busType == "1")
                                     {
                                         OperationCompleteQ_Loop(tempStr);
@@ -861,8 +861,8 @@ namespace RFPCfgControl
                                 LDdriver.System.Group.DefineParallel(this.txtChannels.Text);
                             }
 
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
 
                             if (globalVarClass.busType == "1")
                             {
@@ -890,10 +890,10 @@ namespace RFPCfgControl
                             {
                                 moduleGroupStr = "";
                             }
-                            typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                            if (typeTp != -1)
+                            indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                            if (indexLoc != -1)
                             {
-                                tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                             }
                             else
                             {
@@ -906,10 +906,10 @@ namespace RFPCfgControl
                                 ACdriver.Utility.ErrorQuery(ref err_number, ref err_string);
                             }
 
-                            typeTp = moduleGroupStr.IndexOf(",", 0);
-                            if ((typeTp != 0) && (typeTp != -1))
+                            indexLoc = moduleGroupStr.IndexOf(",", 0);
+                            if ((indexLoc != 0) && (indexLoc != -1))
                             {
-                                tempStr = utilities.Left(moduleGroupStr, typeTp);
+                                tempStr = utilities.Left(moduleGroupStr, indexLoc);
                                 tempStr = utilities.Right(tempStr, 4);
 
                                 DialogResult result = MessageBox.Show("This is an existing Parallel Group with the specified module channels, do you want to delete it ?", "RFPCfgControl", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
@@ -919,10 +919,10 @@ namespace RFPCfgControl
                                     {
                                         LDdriver.System.Group.DeleteParallel(Convert.ToInt32(tempStr));
                                     }
-                                    typeTp = this.txtChannels.Text.IndexOf(",", 0);
-                                    if (typeTp != -1)
+                                    indexLoc = this.txtChannels.Text.IndexOf(",", 0);
+                                    if (indexLoc != -1)
                                     {
-                                        tempStr = utilities.Left(this.txtChannels.Text, typeTp);
+                                        tempStr = utilities.Left(this.txtChannels.Text, indexLoc);
                                     }
                                     else
                                     {
@@ -1006,7 +1006,7 @@ namespace RFPCfgControl
                             // the same form as the instrument's reply.
                             err_string = "0,\"No error\"";
                         }
-                        panelType4.Text = "Configuration Completed." + "  (" + err_string + ")";
+                        statusBarPanel.Text = "Configuration Completed." + "  (" + err_string + ")";
                     } // if (optACModule.Checked == true)
                     else if (optDCModule.Checked == true)
                     {
@@ -1040,7 +1040,7 @@ namespace RFPCfgControl
                         {
                             err_string = "0,\"No error\"";
                         }
-                        panelType4.Text = "Configuration Completed." + "  (" + err_string + ")";
+                        statusBarPanel.Text = "Configuration Completed." + "  (" + err_string + ")";
                     }
                     else if (optLDModule.Checked == true)
                     {
@@ -1066,14 +1066,14 @@ namespace RFPCfgControl
                         {
                             err_string = "0,\"No error\"";
                         }
-                        panelType4.Text = "Configuration Completed." + "  (" + err_string + ")";
+                        statusBarPanel.Text = "Configuration Completed." + "  (" + err_string + ")";
                     }
                 
                 // All early exits jump here. The UI is restored and the result is true even when
                 // no group was defined.
-                Here:	// 分组程序跳转点
+                Finish:	// 分组程序跳转点
 				statusBarEvent.Panels.Clear();
-				statusBarEvent.Panels.Add(panelType4);
+				statusBarEvent.Panels.Add(statusBarPanel);
 
 				// The module controls are enabled again only while connected. cmdConfigure is
 				// always enabled again.
@@ -1099,7 +1099,7 @@ namespace RFPCfgControl
 					picBoxOutput.Visible = false;
 				}
 				// The channel text is remembered on both the success path and every early exit
-				// through Here. It is not stored when an exception is caught.
+				// through Finish. It is not stored when an exception is caught.
 				lastTxtChannels = this.txtChannels.Text;
 				return true;
 			}
@@ -1110,11 +1110,11 @@ namespace RFPCfgControl
 				// in the status bar.
 				MessageBox.Show(myException.Message + "\nIn Function: configureModule", "RFPCfgControl");
 
-                StatusBarPanel panelType5 = new StatusBarPanel();
+                StatusBarPanel statusBarPanel = new StatusBarPanel();
             
-                panelType5.AutoSize = StatusBarPanelAutoSize.Spring;
-                panelType5.Icon = new Icon(Application.StartupPath + "\\CYRIVIK.ico");
-                panelType5.AutoSize = StatusBarPanelAutoSize.Spring;
+                statusBarPanel.AutoSize = StatusBarPanelAutoSize.Spring;
+                statusBarPanel.Icon = new Icon(Application.StartupPath + "\\CYRIVIK.ico");
+                statusBarPanel.AutoSize = StatusBarPanelAutoSize.Spring;
 				// The instrument's error is queried only while connected. When not connected, the
 				// panel keeps no text.
 				if(connectedFlag == true)
@@ -1130,7 +1130,7 @@ namespace RFPCfgControl
 							// Without an instrument, "0" is shown as the reported error.
 							err_string = "0";
 						}
-						panelType5.Text = "Reported Error :" + "  (" + err_string + ")";
+						statusBarPanel.Text = "Reported Error :" + "  (" + err_string + ")";
 					}
 					else if( optDCModule.Checked == true)
 					{
@@ -1142,7 +1142,7 @@ namespace RFPCfgControl
 						{
 							err_string = "0";
 						}
-						panelType5.Text = "Reported Error :" + "  (" + err_string + ")";
+						statusBarPanel.Text = "Reported Error :" + "  (" + err_string + ")";
 					}
 					else if( optLDModule.Checked == true)
 					{
@@ -1154,11 +1154,11 @@ namespace RFPCfgControl
 						{
 							err_string = "0";
 						}
-						panelType5.Text = "Reported Error :" + "  (" + err_string + ")";
+						statusBarPanel.Text = "Reported Error :" + "  (" + err_string + ")";
 					}
 				}
 				this.statusBarEvent.Panels.Clear();
-				this.statusBarEvent.Panels.Add(panelType5);
+				this.statusBarEvent.Panels.Add(statusBarPanel);
 
                 // The button and cursor are restored here because the success path that does this
                 // was skipped.

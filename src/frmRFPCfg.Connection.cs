@@ -120,8 +120,7 @@ namespace RFPCfgControl
 							tempPars = utilities.Mid(tempPars, indexLoc);
 							if (tempPars != "")
 							{
-								string tempIndex = utilities.Mid(tempPars, 1);
-								tempPars = tempIndex;
+								tempPars = utilities.Mid(tempPars, 1);
 							}
 							else
 							{
@@ -354,7 +353,7 @@ namespace RFPCfgControl
 			byte eventReg;
 			// Indexed by the numeric slot name, so a slot name of 100 or more, or one that is not
 			// a number, throws inside the try and the connection fails.
-			bool[] noModuleId = new bool[100];
+			bool[] savedOutputState = new bool[100];
 			popMCount = 0;
 
 			//added for Status bar
@@ -465,20 +464,20 @@ namespace RFPCfgControl
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempPars];
 								// The current enable state of every slot is saved here so it can
 								// be put back after the reset check below.
-								noModuleId[System.Convert.ToInt32(tempPars)] = output.Output.OutputEnabled;
+								savedOutputState[System.Convert.ToInt32(tempPars)] = output.Output.OutputEnabled;
 							}
 							indexLoc2 = infoStr.IndexOf("-D", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempPars];
-								noModuleId[System.Convert.ToInt32(tempPars)] = channel.Output.OutputEnabled;
+								savedOutputState[System.Convert.ToInt32(tempPars)] = channel.Output.OutputEnabled;
 							}
 
 							indexLoc2 = infoStr.IndexOf("-L", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempPars];
-								noModuleId[System.Convert.ToInt32(tempPars)] = channel.Input.InputEnabled;
+								savedOutputState[System.Convert.ToInt32(tempPars)] = channel.Input.InputEnabled;
 							}
 						}
 
@@ -504,20 +503,20 @@ namespace RFPCfgControl
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempChStr];
-								noModuleId[System.Convert.ToInt32(tempChStr)] = output.Output.OutputEnabled;
+								savedOutputState[System.Convert.ToInt32(tempChStr)] = output.Output.OutputEnabled;
 							}
 							indexLoc2 = infoStr.IndexOf("-D", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempChStr];
-								noModuleId[System.Convert.ToInt32(tempChStr)] = channel.Output.OutputEnabled;
+								savedOutputState[System.Convert.ToInt32(tempChStr)] = channel.Output.OutputEnabled;
 							}
 							//for LD
 							indexLoc2 = infoStr.IndexOf("-L", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempChStr];
-								noModuleId[System.Convert.ToInt32(tempChStr)] = channel.Input.InputEnabled;
+								savedOutputState[System.Convert.ToInt32(tempChStr)] = channel.Input.InputEnabled;
 							}
 							listBoxModules.Items.Add(infoStr);
 
@@ -526,8 +525,7 @@ namespace RFPCfgControl
 							//tempPars holds the rest of the list to be processed
 							if (tempPars != "")
 							{
-								string tempIndex = utilities.Mid(tempPars, 1);
-								tempPars = tempIndex;
+								tempPars = utilities.Mid(tempPars, 1);
 							}
 							else
 							{
@@ -578,20 +576,20 @@ namespace RFPCfgControl
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempPars];
-								output.Output.OutputEnabled = noModuleId[System.Convert.ToInt32(tempPars)];
+								output.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempPars)];
 							}
 							indexLoc2 = infoStr.IndexOf("-D", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempPars];
-								channel.Output.OutputEnabled = noModuleId[System.Convert.ToInt32(tempPars)];
+								channel.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempPars)];
 							}
 							//for LD
 							indexLoc2 = infoStr.IndexOf("-L", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempPars];
-								channel.Input.InputEnabled = noModuleId[System.Convert.ToInt32(tempPars)];
+								channel.Input.InputEnabled = savedOutputState[System.Convert.ToInt32(tempPars)];
 							}
 						}
 
@@ -608,28 +606,27 @@ namespace RFPCfgControl
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempChStr];
-								output.Output.OutputEnabled = noModuleId[System.Convert.ToInt32(tempChStr)];
+								output.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempChStr)];
 							}
 							indexLoc2 = infoStr.IndexOf("-D", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempChStr];
-								channel.Output.OutputEnabled = noModuleId[System.Convert.ToInt32(tempChStr)];
+								channel.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempChStr)];
 							}
 							//for LD
 							indexLoc2 = infoStr.IndexOf("-L", 0);
 							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempChStr];
-								channel.Input.InputEnabled = noModuleId[System.Convert.ToInt32(tempChStr)];
+								channel.Input.InputEnabled = savedOutputState[System.Convert.ToInt32(tempChStr)];
 							}
 
 							tempPars = utilities.Mid(tempPars, indexLoc);
 							//tempPars holds the rest of the list to be processed
 							if (tempPars != "")
 							{
-								string tempIndex = utilities.Mid(tempPars, 1);
-								tempPars = tempIndex;
+								tempPars = utilities.Mid(tempPars, 1);
 							}
 							else
 							{
@@ -760,8 +757,7 @@ namespace RFPCfgControl
 					//tempPars holds the rest of the list to be processed
 					if (tempPars != "")
 					{
-						string tempIndex = utilities.Mid(tempPars, 1);
-						tempPars = tempIndex;
+						tempPars = utilities.Mid(tempPars, 1);
 
 						// Each pass stores up to two names; the second is taken up to the next
 						// comma or to the end of the string, so a list with no further comma ends

@@ -163,32 +163,32 @@ private void cmdLastCfg_Click(System.Object eventSender, System.EventArgs eventA
 {
     // lastOptModule and lastOptGroup are indices: 0 AC, 1 DC, 2 load; 0 parallel, 1 series, 2
     // phase, 3 single. Any other value leaves the current selection unchanged.
-    if ((lastOptModule == 0))
+    if (lastOptModule == 0)
     {
         optACModule.Checked = true;
     }
-    else if ((lastOptModule == 1))
+    else if (lastOptModule == 1)
     {
         optDCModule.Checked = true;
     }
-    else if ((lastOptModule == 2))
+    else if (lastOptModule == 2)
     {
         optLDModule.Checked = true;
     }
 
-    if ((lastOptGroup == 0))
+    if (lastOptGroup == 0)
     {
         optParallel.Checked = true;
     }
-    else if ((lastOptGroup == 1))
+    else if (lastOptGroup == 1)
     {
         optSeries.Checked = true;
     }
-    else if ((lastOptGroup == 2))
+    else if (lastOptGroup == 2)
     {
         optPhase.Checked = true;
     }
-    else if ((lastOptGroup == 3))
+    else if (lastOptGroup == 3)
     {
         optSingle.Checked = true;
     }

@@ -13,7 +13,7 @@ namespace RFPCfgControl
         /// </summary>
         public void UpdateSteadyState()
         {
-            double MeasuredVoltage;
+            double settingValue;
             string SysErrText = null;
             bool outputState;
             int SysErrNumber = -1;
@@ -56,28 +56,28 @@ namespace RFPCfgControl
                     if (outputState == true) optClose.Checked = true;
                     else optOpen.Checked = true;
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Voltage.Amplitude; }
-                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleVolt.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = ACdriver.OutputPhases[txtModuleChan.Text].Source.Voltage.Amplitude; }
+                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } settingValue = Convert.ToDouble(txtModuleVolt.Text); }
 
                     // Convert.ToString turns the value into a string before String.Format runs, so
                     // "{0:0.##}" gets a string and does not round. For example, 1.23456 is shown
                     // unchanged.
-                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Current.Amplitude; }
-                    else { if (txtModuleCurr.Text == "") { txtModuleCurr.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleCurr.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = ACdriver.OutputPhases[txtModuleChan.Text].Source.Current.Amplitude; }
+                    else { if (txtModuleCurr.Text == "") { txtModuleCurr.Text = "0"; } settingValue = Convert.ToDouble(txtModuleCurr.Text); }
 
-                    txtModuleCurr.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleCurr.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Frequency; }
-                    else { if (txtModuleFreq.Text == "") { txtModuleFreq.Text = "60"; } MeasuredVoltage = Convert.ToDouble((txtModuleFreq.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = ACdriver.OutputPhases[txtModuleChan.Text].Source.Frequency; }
+                    else { if (txtModuleFreq.Text == "") { txtModuleFreq.Text = "60"; } settingValue = Convert.ToDouble(txtModuleFreq.Text); }
 
-                    txtModuleFreq.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleFreq.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = ACdriver.OutputPhases[txtModuleChan.Text].Source.Phase; }
-                    else { if (txtModulePhase.Text == "") { txtModulePhase.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModulePhase.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = ACdriver.OutputPhases[txtModuleChan.Text].Source.Phase; }
+                    else { if (txtModulePhase.Text == "") { txtModulePhase.Text = "0"; } settingValue = Convert.ToDouble(txtModulePhase.Text); }
 
-                    txtModulePhase.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModulePhase.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
                     if (globalVarClass.busType == "1")
                     {
@@ -106,15 +106,15 @@ namespace RFPCfgControl
                     if (outputState == true) optClose.Checked = true;
                     else optOpen.Checked = true;
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = DCdriver.Channels[txtModuleChan.Text].Source.Voltage.Amplitude; }
-                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleVolt.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = DCdriver.Channels[txtModuleChan.Text].Source.Voltage.Amplitude; }
+                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } settingValue = Convert.ToDouble(txtModuleVolt.Text); }
 
-                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = DCdriver.Channels[txtModuleChan.Text].Source.Current.Amplitude; }
-                    else { if (txtModuleCurr.Text == "") { txtModuleCurr.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleCurr.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = DCdriver.Channels[txtModuleChan.Text].Source.Current.Amplitude; }
+                    else { if (txtModuleCurr.Text == "") { txtModuleCurr.Text = "0"; } settingValue = Convert.ToDouble(txtModuleCurr.Text); }
 
-                    txtModuleCurr.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleCurr.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
                     if (globalVarClass.busType == "1") {
                         SysErrText = DCdriver.System.Error;
@@ -137,10 +137,10 @@ namespace RFPCfgControl
 
                     // The load's current set-point is kept in the voltage box, which the load
                     // option relabels "Current"; the current box is hidden for loads.
-                    if (globalVarClass.busType == "1") { MeasuredVoltage = LDdriver.Channels[txtModuleChan.Text].Source.Current.Amplitude; }
-                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } MeasuredVoltage = Convert.ToDouble((txtModuleVolt.Text)); }
+                    if (globalVarClass.busType == "1") { settingValue = LDdriver.Channels[txtModuleChan.Text].Source.Current.Amplitude; }
+                    else { if (txtModuleVolt.Text == "") { txtModuleVolt.Text = "0"; } settingValue = Convert.ToDouble(txtModuleVolt.Text); }
 
-                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(MeasuredVoltage));
+                    txtModuleVolt.Text = String.Format("{0:0.##}", Convert.ToString(settingValue));
 
                     if (globalVarClass.busType == "1")
                     {
@@ -179,7 +179,7 @@ namespace RFPCfgControl
                 // After the message box, the error is queried again for the selected module. If
                 // the instrument call itself fails here, the exception leaves the method and the
                 // cursor stays as the wait cursor.
-                MessageBox.Show((Error.Message + "\nIn Function: UpdatingSteadyState()"), "RFPCfgControl");
+                MessageBox.Show(Error.Message + "\nIn Function: UpdatingSteadyState()", "RFPCfgControl");
 
                 if (optACModule.Checked)
                 { 
