@@ -460,9 +460,9 @@ namespace RFPCfgControl
                     statusBarEvent.Panels.Add(statusBarPanel);
                 }
             }
-            catch (System.Exception f)
+            catch (System.Exception eX)
             {
-                System.Windows.Forms.MessageBox.Show(f.Message + "\nIn Function: cmdModuleExe_Click", "RFPCfgControl");
+                System.Windows.Forms.MessageBox.Show(eX.Message + "\nIn Function: cmdModuleExe_Click", "RFPCfgControl");
                 StatusBarPanel statusBarPanel = new StatusBarPanel();
                 statusBarPanel.AutoSize = StatusBarPanelAutoSize.Spring;
                 statusBarPanel.Icon = new Icon(Application.StartupPath + "\\CYRIVIK.ico");

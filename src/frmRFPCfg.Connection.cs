@@ -347,7 +347,7 @@ namespace RFPCfgControl
 		//------------------------------------------------------------------------
 		public bool Connection()
 		{
-			int indexLoc, indexLoc2;
+			int indexLoc, modelTypeLoc;
 			string tempPars;
 			string infoStr;
 			byte eventReg;
@@ -458,23 +458,23 @@ namespace RFPCfgControl
 
 							// The model text in the identification string decides the driver: "-A"
 							// for AC phases, "-D" for DC channels and "-L" for loads.
-							indexLoc2 = infoStr.IndexOf("-A", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-A", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempPars];
 								// The current enable state of every slot is saved here so it can
 								// be put back after the reset check below.
 								savedOutputState[System.Convert.ToInt32(tempPars)] = output.Output.OutputEnabled;
 							}
-							indexLoc2 = infoStr.IndexOf("-D", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-D", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempPars];
 								savedOutputState[System.Convert.ToInt32(tempPars)] = channel.Output.OutputEnabled;
 							}
 
-							indexLoc2 = infoStr.IndexOf("-L", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-L", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempPars];
 								savedOutputState[System.Convert.ToInt32(tempPars)] = channel.Input.InputEnabled;
@@ -498,22 +498,22 @@ namespace RFPCfgControl
 							}
 							infoStr = tempChStr + " :    " + infoStr;
 
-							indexLoc2 = infoStr.IndexOf("-A", 0);
+							modelTypeLoc = infoStr.IndexOf("-A", 0);
 
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempChStr];
 								savedOutputState[System.Convert.ToInt32(tempChStr)] = output.Output.OutputEnabled;
 							}
-							indexLoc2 = infoStr.IndexOf("-D", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-D", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempChStr];
 								savedOutputState[System.Convert.ToInt32(tempChStr)] = channel.Output.OutputEnabled;
 							}
 							//for LD
-							indexLoc2 = infoStr.IndexOf("-L", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-L", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempChStr];
 								savedOutputState[System.Convert.ToInt32(tempChStr)] = channel.Input.InputEnabled;
@@ -572,21 +572,21 @@ namespace RFPCfgControl
 							// On the file-based bus infoStr still holds the last line read in the
 							// first pass, and every write below is gated by bus type "1", so
 							// nothing is written.
-							indexLoc2 = infoStr.IndexOf("-A", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-A", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempPars];
 								output.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempPars)];
 							}
-							indexLoc2 = infoStr.IndexOf("-D", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-D", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempPars];
 								channel.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempPars)];
 							}
 							//for LD
-							indexLoc2 = infoStr.IndexOf("-L", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-L", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempPars];
 								channel.Input.InputEnabled = savedOutputState[System.Convert.ToInt32(tempPars)];
@@ -602,21 +602,21 @@ namespace RFPCfgControl
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempChStr];
 								infoStr = output.System.DeviceIdentification;
 							}
-							indexLoc2 = infoStr.IndexOf("-A", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-A", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRAC.Interop.IElgarRACOutputPhase output = ACdriver.OutputPhases[tempChStr];
 								output.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempChStr)];
 							}
-							indexLoc2 = infoStr.IndexOf("-D", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-D", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRDC.Interop.IElgarRDCChannel channel = DCdriver.Channels[tempChStr];
 								channel.Output.OutputEnabled = savedOutputState[System.Convert.ToInt32(tempChStr)];
 							}
 							//for LD
-							indexLoc2 = infoStr.IndexOf("-L", 0);
-							if (indexLoc2 != - 1 && globalVarClass.busType == "1")
+							modelTypeLoc = infoStr.IndexOf("-L", 0);
+							if (modelTypeLoc != - 1 && globalVarClass.busType == "1")
 							{
 								Elgar.ElgarRLD.Interop.IElgarRLDChannel channel = LDdriver.Channels[tempChStr];
 								channel.Input.InputEnabled = savedOutputState[System.Convert.ToInt32(tempChStr)];
