@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Elgar.ElgarRLD.Interop;
-using Elgar.ElgarRDC.Interop;
-using Elgar.ElgarRAC.Interop;
 
 namespace RFPCfgControl
 {
